@@ -25,14 +25,16 @@ public class DataCreateScript : MonoBehaviour
 
 
     /// <summary>
-    /// Only fish and bait tables are loaded here; the lure table is never loaded, so the lure
-    /// buttons read whatever its constructor leaves in the array.
+    /// Loads the bait, fish and lure tables and makes a button for each entry.
     /// </summary>
     private void Start()
     {
         //загрузка данных
         _fishBase.LoadBase();
         _baitBase.LoadBase();
+        _lureBase.LoadBase();
+        LoadButtonBait();
+        LoadButtonFish();
         LoadButtonSpoon();
     }
 

@@ -1,7 +1,6 @@
 using System.Collections;                   
 using UnityEngine;                          
 using Inventory;                            
-using Main;                                 
 using MainMenu;                           
 using Newtonsoft.Json;                      
 using Organism;

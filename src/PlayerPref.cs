@@ -1,8 +1,6 @@
 using System;
 using Newtonsoft.Json;
 using UnityEngine;
-using UnityEngine.Networking;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The player profile, saved as JSON under the "playersave" key. Values are held in static fields,

@@ -1,5 +1,5 @@
 using UnityEngine;
-using InfoBase.Items;
+using Items;
 
 /// <summary>
 /// The player's owned items, stored as JSON in PlayerPrefs under one key shared by Load, Save and

@@ -87,8 +87,7 @@ namespace Fish
             Fish[54] = new FishStruct(54, 1, "Карп зеркальный", 45, new[] { 400, 4930, 33000 }, new[] { 1000, 12000 }, new[] { 11, 22, 16, 26, 4, 1, 33, 2 , 3}, 2800, 15);
             Fish[55] = new FishStruct(55, 1, "Шип", 80, new[] { 4500, 12300, 113000 }, new[] { 1000, 19000 }, new[] { 27, 17, 10, 29, 9}, 2800, 15);
 
-         // Default structs have Id 0 and null arrays, so a place listing 56 or 57 fails on the
-         // Depth or Bait check in SetFishs.
+         // Default structs have Id 0 and null arrays, so no place lists 56 or 57.
          Fish[56] = new FishStruct();
 
          Fish[57] = new FishStruct();

@@ -139,8 +139,7 @@ namespace Fish
 
             Debug.Log(_fishsBase.Length);
 
-            // Length-1 skips the last fish of the place list, so it can never be caught.
-            for (int i = 0; i < _fishsBase.Length-1; i++)
+            for (int i = 0; i < _fishsBase.Length; i++)
             {
                 var tempFish = _fishsBase[i];
                 if (depth >= tempFish.Depth[0] && depth <= tempFish.Depth[1])
@@ -162,7 +161,7 @@ namespace Fish
 
             // The reload is not used by this loop, which reads only _fishsBase.
             _fishBase.LoadBase();
-            for (int i = 0; i < _fishsBase.Length - 1; i++)
+            for (int i = 0; i < _fishsBase.Length; i++)
             {
                 var tempFish = _fishsBase[i];
                 if (tempFish.Spoon == null)

@@ -1,10 +1,9 @@
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
-using GlobalData;
-using GlobalData.Inventory;
-using FishingCase.InfoBase.Items.Bait;
-using FishingCase.InfoBase.Items.Lure;
+using Inventory;
+using InfoBase.Items.Bait;
+using InfoBase.Items.Lure;
 using Sound;
 
 namespace FishTank

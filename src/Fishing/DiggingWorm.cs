@@ -18,6 +18,7 @@ namespace Fishing
 
         private void Start()
         {
+            _prefItems.Load();
             this.gameObject.SetActive(_prefItems.BasicItem[1]);
             _prefBait.Load();
             _slider = DiggingWormPanel.transform.Find("Slider").gameObject;

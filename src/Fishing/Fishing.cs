@@ -4,7 +4,6 @@ using Inventory;
 using PlayerCard;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
 
 namespace Fishing
@@ -69,6 +68,7 @@ namespace Fishing
             prefBait.Load();
             
             player.Experience = (int) fish.Mass / 200; // получение игроком опыта за рыбу
+            player.CatchFish = 1;
             bool isSuccessfully = fishTank.AddFishInFishTank(fish.Id, fish.Type, idBait, fish.Name, (int) fish.Mass,
                 fish.EstimatedMass, place);
             if (isSuccessfully == false)

@@ -1,6 +1,5 @@
 using System.Collections;
 using _1Fishing;
-using AccountInfo;
 using Fishing;
 using InfoBase.Items.Bait;
 using InfoBase.Items.FishingLine;

@@ -118,14 +118,13 @@ namespace FishingCase
         }
 
         /// <summary>
-        /// Sets the selected bait's count to zero in memory, but only the rod data is reloaded and
-        /// saved here.
+        /// Sets the selected bait's count to zero and saves the bait store.
         /// </summary>
         public void RemoveItem()
         {
-            _getRod.Load();
+            _getBait.Load();
             _getBait.Bait[_activItemId].CountBait = 0;
-            _getRod.Save();
+            _getBait.Save();
         }
 
         public void CleanItem()

@@ -3,13 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
-using GlobalData;
-using FishingCase.InfoBase.Items;
-using FishingCase.InfoBase.Items.FishingLine;
-using FishingCase.InfoBase.Items.Hook;
-using FishingCase.InfoBase.Items.Kot;
-using GlobalData.Inventory;
-using GlobalData.Inventory.Rods;
+using InfoBase.Items.FishingLine;
 using Sound;
 
 namespace FishingCase
@@ -90,7 +84,7 @@ namespace FishingCase
                 var tempPrefItem = _prefFishingLine.FishingLine[_activItemId];
                 var tempPrefRod = _prefRod.Rod[_activRod];
 
-                _prefFishingLine.FishingLine[_activItemId] = new GlobalData.Inventory.Struct.FishingLine(tempPrefRod.FishingLine, tempPrefRod.FishingLineType, tempPrefRod.FishingLineMeters);
+                _prefFishingLine.FishingLine[_activItemId] = new Struct.FishingLine(tempPrefRod.FishingLine, tempPrefRod.FishingLineType, tempPrefRod.FishingLineMeters);
 
                 _prefRod.Rod[_activRod].FishingLine = tempPrefItem.Id;
                 _prefRod.Rod[_activRod].FishingLineMeters = tempPrefItem.FishingLineMeters;
@@ -170,7 +164,7 @@ namespace FishingCase
         public void RemoveItem()
         {
             _prefFishingLine.Load();
-            _prefFishingLine.FishingLine[_activItemId] = new GlobalData.Inventory.Struct.FishingLine(0, 0, 0);
+            _prefFishingLine.FishingLine[_activItemId] = new Struct.FishingLine(0, 0, 0);
             _prefFishingLine.Save();
 
         }
@@ -196,7 +190,7 @@ namespace FishingCase
 
                 if (_prefFishingLine.FishingLine[i].Id == 0)
                 {
-                    _prefFishingLine.FishingLine[i] = new GlobalData.Inventory.Struct.FishingLine(_prefRod.Rod[_activRod].FishingLine, _prefRod.Rod[_activRod].FishingLineType, _prefRod.Rod[_activRod].FishingLineMeters);
+                    _prefFishingLine.FishingLine[i] = new Struct.FishingLine(_prefRod.Rod[_activRod].FishingLine, _prefRod.Rod[_activRod].FishingLineType, _prefRod.Rod[_activRod].FishingLineMeters);
 
                     _prefRod.Rod[_activRod].FishingLine = 0;
                     _prefRod.Rod[_activRod].FishingLineType = 0;

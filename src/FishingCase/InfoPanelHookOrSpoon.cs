@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
-using FishingCase.InfoBase.Items.Hook;
-using FishingCase.InfoBase.Items.Lure;
-using GlobalData.Inventory;
+using InfoBase.Items.Hook;
+using InfoBase.Items.Lure;
 using Sound;
 
 namespace FishingCase
@@ -58,7 +57,7 @@ namespace FishingCase
                 _countItems++;
                 CreateButtonItem(i, true);
                 // This runs for every item while building, so _activItemId ends up on the last one
-                // added. A lure pass calls it with true, so lure slots are shown as hooks.
+                // added.
                 SetInfoItem(i, true);
             }
             for (int i = 0; i < _prefLure.Lure.Length; i++)
@@ -69,7 +68,7 @@ namespace FishingCase
                 }
                 _countItems++;
                 CreateButtonItem(i, false);
-                SetInfoItem(i, true);
+                SetInfoItem(i, false);
             }
             yield break;
         }
@@ -103,9 +102,9 @@ namespace FishingCase
                     return;
                 }
 
-                // Lures are encoded by adding 1000. Lure Id 7 is stored on the rod as 1007, while
-                // hook Id 7 stays 7.
-                int temppp = (_isHook) == true ? _prefHook.Hook[_activItemId].Id : _prefLure.Lure[_activItemId].Id + 1000;
+                // Lures are encoded by adding 1000. Lure Id 7 (or 1007, as it comes back from a rod)
+                // is stored on the rod as 1007, while hook Id 7 stays 7.
+                int temppp = (_isHook) == true ? _prefHook.Hook[_activItemId].Id : _prefLure.Lure[_activItemId].Id % 1000 + 1000;
 
                 if (_isHook)
                 {
@@ -267,11 +266,11 @@ namespace FishingCase
             Debug.Log(_activRod);
             if (_isHook)
             {
-                _prefHook.Hook[_activItemId] = new GlobalData.Inventory.Struct.Hook(0);
+                _prefHook.Hook[_activItemId] = new Struct.Hook(0);
             }
             else
             {
-                _prefLure.Lure[_activItemId] = new GlobalData.Inventory.Struct.Lure(0);
+                _prefLure.Lure[_activItemId] = new Struct.Lure(0);
             }
 
             _prefHook.Save();
@@ -296,7 +295,7 @@ namespace FishingCase
                 // A Hook value of exactly 999 fits neither branch, so it is never moved back.
                 if (_prefRod.Rod[_activRod].Hook < 999 && _prefHook.Hook[i].Id == 0)
                 {
-                    _prefHook.Hook[i] = new GlobalData.Inventory.Struct.Hook(_prefRod.Rod[_activRod].Hook);
+                    _prefHook.Hook[i] = new Struct.Hook(_prefRod.Rod[_activRod].Hook);
                     _prefRod.Rod[_activRod].Hook = 0;
                     _prefHook.Save();
                     _prefRod.Save();
@@ -305,7 +304,7 @@ namespace FishingCase
                 }
                 else if (_prefRod.Rod[_activRod].Hook > 999 && _prefLure.Lure[i].Id == 0)
                 {
-                    _prefLure.Lure[i] = new GlobalData.Inventory.Struct.Lure(_prefRod.Rod[_activRod].Hook);
+                    _prefLure.Lure[i] = new Struct.Lure(_prefRod.Rod[_activRod].Hook);
                     _prefRod.Rod[_activRod].Hook = 0;
                     _prefLure.Save();
                     _prefRod.Save();

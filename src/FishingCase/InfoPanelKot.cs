@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
-using FishingCase.InfoBase.Items.Kot;
+using InfoBase.Items.Kot;
 using Sound;
 
 namespace FishingCase
@@ -77,7 +77,7 @@ namespace FishingCase
                 _prefRod.Rod[_activRod].KotHp = tempKot.Hp;
 
                 // HP moves with the item, so wear carries over between rod and inventory.
-                _prefKot.Kot[_activItemId] = new GlobalData.Inventory.Struct.Kot(tempIdKot, tempHpKot);
+                _prefKot.Kot[_activItemId] = new Struct.Kot(tempIdKot, tempHpKot);
 
                 _prefRod.Save();
                 _prefKot.Save();
@@ -154,7 +154,7 @@ namespace FishingCase
         public void RemoveItem()
         {
             _prefKot.Load();
-            _prefKot.Kot[_activItemId] = new GlobalData.Inventory.Struct.Kot(0, 0);
+            _prefKot.Kot[_activItemId] = new Struct.Kot(0, 0);
             _prefKot.Save();
         }
         /// <summary>
@@ -177,7 +177,7 @@ namespace FishingCase
 
                 if (_prefKot.Kot[i].Id == 0)
                 {
-                    _prefKot.Kot[i] = new GlobalData.Inventory.Struct.Kot(_prefRod.Rod[_activRod].Kot, _prefRod.Rod[_activRod].KotHp);
+                    _prefKot.Kot[i] = new Struct.Kot(_prefRod.Rod[_activRod].Kot, _prefRod.Rod[_activRod].KotHp);
 
                     _prefRod.Rod[_activRod].Kot = 0;
                     _prefRod.Rod[_activRod].KotHp = 0;

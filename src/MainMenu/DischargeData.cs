@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Main;
 using UnityEngine.UI;
 using Random = System.Random;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Main;
 using UnityEngine.UI;
 using Random = System.Random;
 

@@ -45,15 +45,15 @@ namespace PlefsFishingItem
         /// </summary>
         public void SetCountBait(int id, int count)
         {
-            // An empty or negative slot gets a new entry carrying the id. Otherwise only the count
-            // is changed, and it is replaced rather than added to.
+            // An empty or negative slot gets a new entry carrying the id. Otherwise the count is
+            // added to the stock.
             if (Bait[id].CountBait <= 0)
             {
                 Bait[id] = new Struct.Bait(id, count);
             }
             else
             {
-                Bait[id].CountBait = count;
+                Bait[id].CountBait += count;
             }
             Save();
         }

@@ -39,8 +39,8 @@ namespace MainMenu.Bank
             _economy.Load();
             _freeAssistanceSave.Load();
 
-            // Reloads the balance every second so the exchange limit follows spending made
-            // elsewhere.
+            // Reloads the balance and the free help state every second so the exchange limit
+            // follows spending made elsewhere.
             StartCoroutine(LoadInfo());
         }
 
@@ -56,6 +56,8 @@ namespace MainMenu.Bank
             while (true)
             {
                 _economy.Load();
+                SetPermission();
+                SetInfoFreeAssistance();
                 yield return new WaitForSeconds(1f);
             }
         }

@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using Sound;
-using static MainMenu.Struct;
 
 namespace MainMenu.Shop
 {
