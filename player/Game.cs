@@ -70,7 +70,13 @@ namespace Player
                     output.AppendLine("unknown command: " + words[0]);
                     break;
             }
+            var scene = Engine.SceneName;
             Engine.Frame(FrameTime);
+            if (Engine.SceneName != scene)
+            {
+                // A scene loaded at the end of that frame: one more lets its scripts start.
+                Engine.Frame(FrameTime);
+            }
             return output.ToString();
         }
 
