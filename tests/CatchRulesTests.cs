@@ -35,8 +35,8 @@ namespace Tests
         /// </summary>
         private static void HookHeavyFish()
         {
-            RulesSaves.Change<PrefRod>(s => s.Rod[0] = new Struct.Rod(1, 2, "Acamedic 255", 3000, 500, 7, 100f, 1, 1, 100, 1, Mollusc));
-            RulesSaves.Change<PrefBait>(s => s.Bait[Mollusc] = new Struct.Bait(Mollusc, 10));
+            Change<PrefRod>(s => s.Rod[0] = new Struct.Rod(1, 2, "Acamedic 255", 3000, 500, 7, 100f, 1, 1, 100, 1, Mollusc));
+            Change<PrefBait>(s => s.Bait[Mollusc] = new Struct.Bait(Mollusc, 10));
             GoFishing();
             Run("click Button_Case");
             Run("click Panel_Rod/Btn_Play");
@@ -131,11 +131,11 @@ namespace Tests
             HookHeavyFish();
             Run("click Rod_Down");
             Run("wait 5");
-            Assert.Equal(1, RulesSaves.Read<PrefRod>().Rod[0].Id);
+            Assert.Equal(1, Read<PrefRod>().Rod[0].Id);
             Run("wait 2.5");
-            Assert.Equal(0, RulesSaves.Read<PrefRod>().Rod[0].Id);
+            Assert.Equal(0, Read<PrefRod>().Rod[0].Id);
             Assert.Contains("<rod_broken>", Run("show Rod"));
-            Assert.Equal(new[] { 7, 7 }, RulesSaves.Read<PrefKot>().Kot.Where(k => k.Id != 0).Select(k => k.Id));
+            Assert.Equal(new[] { 7, 7 }, Read<PrefKot>().Kot.Where(k => k.Id != 0).Select(k => k.Id));
         }
 
         [Fact]
@@ -147,9 +147,9 @@ namespace Tests
             HookHeavyFish();
             Run("click Reel_Down");
             Run("wait 4");
-            Assert.Equal(7, RulesSaves.Read<PrefRod>().Rod[0].Kot);
+            Assert.Equal(7, Read<PrefRod>().Rod[0].Kot);
             Run("wait 2");
-            var rod = RulesSaves.Read<PrefRod>().Rod[0];
+            var rod = Read<PrefRod>().Rod[0];
             Assert.Equal((0, 0f, 90, 0, 0), (rod.Kot, rod.KotHp, rod.FishingLineMeters, rod.Hook, rod.Bait));
         }
 
@@ -159,10 +159,10 @@ namespace Tests
         public void BrokenLineLosesTenMetresOrTheWholeLine(int metres, int left, int line)
         {
             Register();
-            var rods = RulesSaves.Read<PrefRod>();
+            var rods = Read<PrefRod>();
             rods.Rod[0] = new Struct.Rod(1, 2, "Acamedic 255", 3000, 500, 7, 100f, 1, 1, metres, 1, Bread);
             rods.TakeAwayFishingLine(0);
-            var rod = RulesSaves.Read<PrefRod>().Rod[0];
+            var rod = Read<PrefRod>().Rod[0];
             Assert.Equal((line, line, left), (rod.FishingLine, rod.FishingLineType, rod.FishingLineMeters));
             Assert.Equal((7, 0, 0), (rod.Kot, rod.Hook, rod.Bait));
         }
@@ -173,20 +173,20 @@ namespace Tests
         public void DeletedRodsPartsGoBackToTheInventories(int hookOrLure, int[] hooks, int[] lures)
         {
             Register();
-            var rods = RulesSaves.Read<PrefRod>();
+            var rods = Read<PrefRod>();
             rods.Rod[1] = new Struct.Rod(28, 1, "Achilles 228", 4000, 1000, 1, 60f, 1, 1, 70, hookOrLure, 0);
             var deleting = rods.ClearDeletRod(1);
             while (deleting.MoveNext())
             {
             }
 
-            Assert.Equal(0, RulesSaves.Read<PrefRod>().Rod[1].Id);
-            var kot = RulesSaves.Read<PrefKot>().Kot[1];
+            Assert.Equal(0, Read<PrefRod>().Rod[1].Id);
+            var kot = Read<PrefKot>().Kot[1];
             Assert.Equal((1, 60f), (kot.Id, kot.Hp));
-            var line = RulesSaves.Read<PrefFishingLine>().FishingLine[1];
+            var line = Read<PrefFishingLine>().FishingLine[1];
             Assert.Equal((1, 1, 70), (line.Id, line.Type, line.FishingLineMeters));
-            Assert.Equal(hooks, RulesSaves.Read<PrefHook>().Hook.Where(h => h.Id != 0).Select(h => h.Id));
-            Assert.Equal(lures, RulesSaves.Read<PrefLure>().Lure.Where(l => l.Id != 0).Select(l => l.Id));
+            Assert.Equal(hooks, Read<PrefHook>().Hook.Where(h => h.Id != 0).Select(h => h.Id));
+            Assert.Equal(lures, Read<PrefLure>().Lure.Where(l => l.Id != 0).Select(l => l.Id));
         }
 
         [Fact]
@@ -194,14 +194,14 @@ namespace Tests
         {
             // A spinning rod, and lure 7 as it comes back from a rod: 1007.
             Register();
-            RulesSaves.Change<PrefRod>(s => s.Rod[0] = new Struct.Rod(28, 1, "Achilles 228", 4000, 1000, 0, 0f, 0, 0, 0, 0, 0));
-            RulesSaves.Change<PrefLure>(s => s.Lure[0] = new Struct.Lure(1007));
+            Change<PrefRod>(s => s.Rod[0] = new Struct.Rod(28, 1, "Achilles 228", 4000, 1000, 0, 0f, 0, 0, 0, 0, 0));
+            Change<PrefLure>(s => s.Lure[0] = new Struct.Lure(1007));
             GoFishing();
             Run("click Button_Case");
             Run("click Tab_Hook");
             Run("click HookContent/#1");
             Run("click Panel_Hook/Fit");
-            Assert.Equal(1007, RulesSaves.Read<PrefRod>().Rod[0].Hook);
+            Assert.Equal(1007, Read<PrefRod>().Rod[0].Hook);
         }
 
         [Fact]
@@ -209,7 +209,7 @@ namespace Tests
         {
             // Hook slot 0 holds the starting BaitHolder; lure slot 0 gets Circl-5105.
             Register();
-            RulesSaves.Change<PrefLure>(s => s.Lure[0] = new Struct.Lure(5));
+            Change<PrefLure>(s => s.Lure[0] = new Struct.Lure(5));
             GoFishing();
             Run("click Button_Case");
             Run("click Tab_Hook");
@@ -224,7 +224,7 @@ namespace Tests
             Run("click Button_Case");
             Run("click Tab_Bait");
             Run("click Panel_Bait/Discard");
-            Assert.Equal(0, RulesSaves.Read<PrefBait>().Bait[Bread].CountBait);
+            Assert.Equal(0, Read<PrefBait>().Bait[Bread].CountBait);
         }
     }
 }

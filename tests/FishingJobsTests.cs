@@ -54,30 +54,13 @@ namespace Tests
         /// <summary>
         /// What the shop does on a purchase: a basic item (1 shovel, 3 echo sounder) is owned.
         /// </summary>
-        private static void Own(int basicItem)
-        {
-            var items = new PrefItems();
-            items.Load();
-            items.BasicItem[basicItem] = true;
-            items.Save();
-        }
+        private static void Own(int basicItem) => Change<PrefItems>(items => items.BasicItem[basicItem] = true);
 
         /// <summary>
         /// What the food shop does: the food goes into the first empty backpack slot.
         /// </summary>
-        private static void Buy(int food)
-        {
-            var items = new PrefItems();
-            items.Load();
-            items.Item[Array.FindIndex(items.Item, i => i.Id == 0)] = new Items.Item(1, food);
-            items.Save();
-        }
-
-        private static T Loaded<T>(T save, Action<T> load)
-        {
-            load(save);
-            return save;
-        }
+        private static void Buy(int food) =>
+            Change<PrefItems>(items => items.Item[Array.FindIndex(items.Item, i => i.Id == 0)] = new Items.Item(1, food));
 
         [Fact]
         public void TackleCaseListsFitsTakesOffDiscardsRepairsAndSellsRods()
@@ -96,29 +79,29 @@ namespace Tests
             Run("click Tab_Kot");
             Run("click Panel_Kot/Fit");
             Assert.Equal("DRACO FD 1704", TextOf("KotInfo/Name"));
-            Assert.Equal(7, Loaded(new PrefRod(), s => s.Load()).Rod[0].Kot);
+            Assert.Equal(7, Read<PrefRod>().Rod[0].Kot);
             Run("click KotInfo/Button");
             Assert.Equal("Пусто", TextOf("KotInfo/Name"));
-            Assert.Equal(7, Loaded(new PrefKot(), s => s.Load()).Kot[0].Id);
+            Assert.Equal(7, Read<PrefKot>().Kot[0].Id);
 
             Run("click Tab_Line");
             Assert.Equal("Strike-Wire", TextOf("LineList/Name"));
             Run("click Panel_Line/Discard");
-            Assert.All(Loaded(new PrefFishingLine(), s => s.Load()).FishingLine, l => Assert.Equal(0, l.Id));
+            Assert.All(Read<PrefFishingLine>().FishingLine, l => Assert.Equal(0, l.Id));
 
             Run("click Panel_Rod/Btn_Repair");
             Assert.StartsWith("Ремонтировать за 80 руб?", TextOf("InfoActionRodPanel/Text"));
-            var rubles = Loaded(new Economy(), s => s.Load()).Rubles;
+            var rubles = Read<Economy>().Rubles;
             Run("click InfoActionRodPanel/Sell");
-            Assert.InRange(Loaded(new PrefRod(), s => s.Load()).Rod[0].RodHp, 600f, 840f);
-            Assert.Equal(rubles - 80, Loaded(new Economy(), s => s.Load()).Rubles);
+            Assert.InRange(Read<PrefRod>().Rod[0].RodHp, 600f, 840f);
+            Assert.Equal(rubles - 80, Read<Economy>().Rubles);
 
             Run("click Panel_Rod/Btn_Sell");
             Assert.Equal("Продать удилище за 32 руб?", TextOf("InfoActionRodPanel/Text"));
             Run("click InfoActionRodPanel/Sell");
             Run("wait 0.1");
-            Assert.Equal(rubles - 80 + 32, Loaded(new Economy(), s => s.Load()).Rubles);
-            Assert.Equal(0, Loaded(new PrefRod(), s => s.Load()).Rod[0].Id);
+            Assert.Equal(rubles - 80 + 32, Read<Economy>().Rubles);
+            Assert.Equal(0, Read<PrefRod>().Rod[0].Id);
             Assert.Equal(0, Count("RodContent", "RodButton"));
         }
 
@@ -151,12 +134,12 @@ namespace Tests
             for (var i = 0; i < 100 && ScreenY("Pop") > NetY; i++) Run("wait 0.1");
             Run("click Button_Net");
 
-            var fish = Loaded(new FishTankSave(), s => s.Load()).FishTank[0];
+            var fish = Read<FishTankSave>().FishTank[0];
             Assert.True(fish.Mass > 0);
             Assert.Equal(fish.Name + "\n" + fish.Mass + " грамм", TextOf("InfoFishText"));
-            Assert.Equal(1, Loaded(new PlayerPref(), s => s.Load()).CatchFish);
-            Assert.Equal(1, Loaded(new PlayerCardSave(), s => s.Load()).FishTable[fish.Id].CountFish);
-            Assert.Equal(29, Loaded(new PrefBait(), s => s.Load()).Bait[1].CountBait);
+            Assert.Equal(1, Read<PlayerPref>().CatchFish);
+            Assert.Equal(1, Read<PlayerCardSave>().FishTable[fish.Id].CountFish);
+            Assert.Equal(29, Read<PrefBait>().Bait[1].CountBait);
             Run("click Button_Tank");
             Assert.StartsWith("Рыб: 1 шт", TextOf("TankInfo"));
             Assert.Equal(fish.Name, TextOf("TankContent/#0/NameFish"));
@@ -189,7 +172,7 @@ namespace Tests
             Assert.Matches("Slider \\[slider [1-9][0-9]*/100\\]", Run("show DiggingWormPanel"));
             Run("wait 30");
             Assert.Equal(string.Empty, Run("show DiggingWormPanel"));
-            Assert.InRange(Loaded(new PrefBait(), s => s.Load()).Bait[2].CountBait, 1, 9);
+            Assert.InRange(Read<PrefBait>().Bait[2].CountBait, 1, 9);
         }
 
         [Fact]
@@ -210,7 +193,7 @@ namespace Tests
             Run("wait 20");
             Assert.Equal("54 %", TextOf("HungerInfo"));
             Assert.Equal("93 %", TextOf("ThirstInfo"));
-            var organism = Loaded(new OrganismSave(), s => s.Load());
+            var organism = Read<OrganismSave>();
             Assert.Equal((54, 93, 9), (organism.CountHunger, organism.CountThirst, organism.CountAlcohol));
         }
 
@@ -238,7 +221,7 @@ namespace Tests
             Assert.Contains("25 ед. к жажде", TextOf("ItemInfo/Info"));
             Run("click Backpack/Button");
             Assert.Equal(0, Count("BackpackContent", "Item\\(Clone\\)"));
-            Assert.All(Loaded(new PrefItems(), s => s.Load()).Item, i => Assert.Equal(0, i.Id));
+            Assert.All(Read<PrefItems>().Item, i => Assert.Equal(0, i.Id));
         }
 
         [Fact]
@@ -257,10 +240,10 @@ namespace Tests
             Assert.Contains("Вес : 300", TextOf("Info_Fish"));
             Run("click MakeBait");
             Assert.Equal("Наживка успешно приготовлена.", TextOf("TankMessage/Text"));
-            Assert.Equal(1, Loaded(new PrefBait(), s => s.Load()).Bait[9].CountBait);
+            Assert.Equal(1, Read<PrefBait>().Bait[9].CountBait);
             Run("click TankContent/#0");
             Run("click Fry");
-            Assert.Equal(10, Loaded(new PrefItems(), s => s.Load()).Item[0].Id);
+            Assert.Equal(10, Read<PrefItems>().Item[0].Id);
             Assert.Equal("Рыб: 1 шт  | Общий вес: 0 кг", TextOf("TankInfo"));
             Run("click TankContent/#0");
             Run("click ReleaseKind");
@@ -280,7 +263,7 @@ namespace Tests
                 Run("click ContentLoc/#0");
                 Assert.Contains("sound: ui_3", heard.ToString());
                 Assert.Contains("sound: ui_2", heard.ToString());
-                var sounds = Loaded(new PrefSounds(), s => s.Load());
+                var sounds = Read<PrefSounds>();
                 sounds.Sounds = false;
                 sounds.Save();
                 heard.GetStringBuilder().Clear();

@@ -56,6 +56,26 @@ namespace Tests
             Run("click Button_Reg");
         }
 
+        /// <summary>
+        /// A store read from the PlayerPrefs file, as the game's scripts read it.
+        /// </summary>
+        protected static T Read<T>() where T : new()
+        {
+            dynamic save = new T();
+            save.Load();
+            return (T) save;
+        }
+
+        /// <summary>
+        /// A store changed in the PlayerPrefs file, as the game's scripts change it.
+        /// </summary>
+        protected static void Change<T>(Action<T> change) where T : new()
+        {
+            var save = Read<T>();
+            change(save);
+            ((dynamic) save).Save();
+        }
+
         protected static string TextOf(string path) => Game.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 
         public void Dispose()

@@ -12,26 +12,6 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// A store read from the PlayerPrefs file, or changed there, as the game's scripts do it.
-    /// </summary>
-    internal static class RulesSaves
-    {
-        public static T Read<T>() where T : new()
-        {
-            dynamic save = new T();
-            save.Load();
-            return (T) save;
-        }
-
-        public static void Change<T>(Action<T> change) where T : new()
-        {
-            var save = Read<T>();
-            change(save);
-            ((dynamic) save).Save();
-        }
-    }
-
-    /// <summary>
     /// The rules of the saves, the money and the profile: first saves, adding setters, ranks,
     /// vouchers, the exchange and the free help.
     /// </summary>
@@ -41,46 +21,46 @@ namespace Tests
         public void ProfileStoresReadBackTheirFirstSave()
         {
             Register("Петя");
-            var player = RulesSaves.Read<PlayerPref>();
+            var player = Read<PlayerPref>();
             Assert.Equal(("Петя", 1, 0, 0, true, false), (player.Name, player.Discharge, player.Experience,
                 player.CatchFish, player.IsLog, player.IsAdmin));
-            var economy = RulesSaves.Read<Economy>();
+            var economy = Read<Economy>();
             Assert.Equal((100.0, 1.0), (economy.Rubles, economy.GoldCoin));
-            var position = RulesSaves.Read<PlayerPositionInfo>();
+            var position = Read<PlayerPositionInfo>();
             Assert.Equal((1, false, 1), (position.IdReservoir, position.IsVoucher, position.RemainingTimeStay));
-            var organism = RulesSaves.Read<OrganismSave>();
+            var organism = Read<OrganismSave>();
             Assert.Equal((60, 80, 0), (organism.CountHunger, organism.CountThirst, organism.CountAlcohol));
-            Assert.Empty(RulesSaves.Read<SaveTask>().Tasks);
-            Assert.True(RulesSaves.Read<FreeAssistanceSave>().Permission);
-            var sounds = RulesSaves.Read<PrefSounds>();
+            Assert.Empty(Read<SaveTask>().Tasks);
+            Assert.True(Read<FreeAssistanceSave>().Permission);
+            var sounds = Read<PrefSounds>();
             Assert.Equal((false, true), (sounds.Musik, sounds.Sounds));
-            Assert.All(RulesSaves.Read<PlayerCardSave>().FishTable, row => Assert.Equal(0, row.CountFish));
+            Assert.All(Read<PlayerCardSave>().FishTable, row => Assert.Equal(0, row.CountFish));
         }
 
         [Fact]
         public void InventoryStoresReadBackTheirFirstSave()
         {
             Register();
-            var rods = RulesSaves.Read<PrefRod>().Rod;
+            var rods = Read<PrefRod>().Rod;
             Assert.Equal((1, 2, "Acamedic 255", 3000, 500f, 0), (rods[0].Id, rods[0].Type, rods[0].Name, rods[0].MaxMass,
                 rods[0].RodHp, rods[0].Kot + rods[0].FishingLine + rods[0].Hook + rods[0].Bait));
-            var kots = RulesSaves.Read<PrefKot>().Kot;
+            var kots = Read<PrefKot>().Kot;
             Assert.Equal((7, 100f), (kots[0].Id, kots[0].Hp));
-            var line = RulesSaves.Read<PrefFishingLine>().FishingLine;
+            var line = Read<PrefFishingLine>().FishingLine;
             Assert.Equal((1, 1, 100), (line[0].Id, line[0].Type, line[0].FishingLineMeters));
-            var hooks = RulesSaves.Read<PrefHook>().Hook;
+            var hooks = Read<PrefHook>().Hook;
             Assert.Equal(1, hooks[0].Id);
-            var bait = RulesSaves.Read<PrefBait>().Bait;
+            var bait = Read<PrefBait>().Bait;
             Assert.Equal((1, 30), (bait[1].Id, bait[1].CountBait));
             Assert.Equal(new[] { 1, 1, 1, 1, 0, 1 }, new[]
             {
                 rods.Count(r => r.Id != 0), kots.Count(k => k.Id != 0), line.Count(l => l.Id != 0),
-                hooks.Count(h => h.Id != 0), RulesSaves.Read<PrefLure>().Lure.Count(l => l.Id != 0),
+                hooks.Count(h => h.Id != 0), Read<PrefLure>().Lure.Count(l => l.Id != 0),
                 bait.Count(b => b.CountBait != 0)
             });
-            var tank = RulesSaves.Read<FishTankSave>().FishTank;
+            var tank = Read<FishTankSave>().FishTank;
             Assert.Equal((100, 0), (tank.Length, tank.Count(fish => fish.Mass != 0)));
-            var items = RulesSaves.Read<PrefItems>();
+            var items = Read<PrefItems>();
             Assert.Equal((6, 200, 0), (items.BasicItem.Length, items.Item.Length, items.Item.Count(item => item.Id != 0)));
             Assert.DoesNotContain(true, items.BasicItem);
         }
@@ -89,7 +69,7 @@ namespace Tests
         public void ProfileNumbersAddUpAndFlagsAreReplaced()
         {
             Register();
-            var player = RulesSaves.Read<PlayerPref>();
+            var player = Read<PlayerPref>();
             foreach (var value in new[] { 2, 3 })
             {
                 player.Karma = value;
@@ -102,7 +82,7 @@ namespace Tests
             player.IsAdmin = true;
             player.IsAdmin = false;
 
-            player = RulesSaves.Read<PlayerPref>();
+            player = Read<PlayerPref>();
             Assert.Equal((5, 6, 5, 5, 5, 5, false), (player.Karma, player.Discharge, player.Experience, player.CatchFish,
                 player.ReleasedFish, player.BrokenRods, player.IsAdmin));
         }
@@ -114,12 +94,12 @@ namespace Tests
         public void RankRisesAtTheNextRanksThreshold(int rank, int experience, int expected)
         {
             Register();
-            var player = RulesSaves.Read<PlayerPref>();
+            var player = Read<PlayerPref>();
             player.Discharge = rank - 1;
             player.Experience = experience;
             Run("wait 0.3");
             Assert.Contains("Разряд: " + expected + "\n", TextOf("MainMenu/InfoText"));
-            Assert.Equal(expected, RulesSaves.Read<PlayerPref>().Discharge);
+            Assert.Equal(expected, Read<PlayerPref>().Discharge);
         }
 
         [Theory]
@@ -128,8 +108,8 @@ namespace Tests
         public void VoucherTimeAddsUpOnlyForTheSameReservoir(int reservoir, bool voucher, int time)
         {
             Register();
-            RulesSaves.Read<PlayerPositionInfo>().GoToReservoir(reservoir, true, 600);
-            var position = RulesSaves.Read<PlayerPositionInfo>();
+            Read<PlayerPositionInfo>().GoToReservoir(reservoir, true, 600);
+            var position = Read<PlayerPositionInfo>();
             Assert.Equal((reservoir, voucher, time), (position.IdReservoir, position.IsVoucher, position.RemainingTimeStay));
         }
 
@@ -141,7 +121,7 @@ namespace Tests
             Run("click Open_Exchange");
             Run("type InputDollars 1");
             Run("click ExchangeDollarsButton");
-            var economy = RulesSaves.Read<Economy>();
+            var economy = Read<Economy>();
             Assert.Equal((100.0 + 953, 0.0), (economy.Rubles, economy.GoldCoin));
             Run("type InputDollars 1");
             Assert.Contains("[button off]", Run("show ExchangeDollarsButton"));
@@ -151,7 +131,7 @@ namespace Tests
         public void FreeHelpComesBackWhileRublesAreUnderAHundred()
         {
             Register();
-            RulesSaves.Read<Economy>().AddRubles(-50);
+            Read<Economy>().AddRubles(-50);
             Run("click Open_Bank");
             Run("click Open_Help");
             Run("click FreeAssistanceButton");

@@ -55,12 +55,12 @@ namespace Tests
 
             var messages = Enumerable.Range(0, 4).Select(act).ToList();
 
-            Assert.Equal(new[] { min - 1, 0, 0, max + 1 }, RulesSaves.Read<FishTankSave>().FishTank.Take(4).Select(f => f.Mass));
+            Assert.Equal(new[] { min - 1, 0, 0, max + 1 }, Read<FishTankSave>().FishTank.Take(4).Select(f => f.Mass));
             Assert.StartsWith("Рыба должна быть не меньше", messages[0]);
             Assert.StartsWith("Рыба должна быть не больше", messages[3]);
             var made = food == 0
-                ? RulesSaves.Read<PrefBait>().Bait[LiveBait].CountBait
-                : RulesSaves.Read<PrefItems>().Item.Take(2).Count(item => (item.TypeId, item.Id) == (1, food));
+                ? Read<PrefBait>().Bait[LiveBait].CountBait
+                : Read<PrefItems>().Item.Take(2).Count(item => (item.TypeId, item.Id) == (1, food));
             Assert.Equal(2, made);
         }
 
@@ -75,8 +75,8 @@ namespace Tests
 
             Assert.All(messages.Take(4), m => Assert.Equal("Наживка успешно приготовлена.", m));
             Assert.Equal("Из данной рыбы нельзя приготовить наживку.", messages[4]);
-            Assert.Equal(4, RulesSaves.Read<PrefBait>().Bait[LiveBait].CountBait);
-            Assert.Equal(5, RulesSaves.Read<FishTankSave>().FishTank[4].Id);
+            Assert.Equal(4, Read<PrefBait>().Bait[LiveBait].CountBait);
+            Assert.Equal(5, Read<FishTankSave>().FishTank[4].Id);
         }
 
         [Fact]
@@ -89,19 +89,19 @@ namespace Tests
             var tank = new FishTankSave();
 
             Assert.True(tank.AddFishInFishTank(9, false, 1, "Уклейка", 100, 110, "Волга"));
-            Assert.Equal(new[] { 21, 9, 2, 0 }, RulesSaves.Read<FishTankSave>().FishTank.Take(4).Select(f => f.Id));
+            Assert.Equal(new[] { 21, 9, 2, 0 }, Read<FishTankSave>().FishTank.Take(4).Select(f => f.Id));
 
             Catch(Enumerable.Repeat((21, 300), 97).ToArray());
             Assert.False(tank.AddFishInFishTank(48, false, 1, "Рак", 100, 190, "Волга"));
-            Assert.DoesNotContain(RulesSaves.Read<FishTankSave>().FishTank, f => f.Id == 48 || f.Mass == 0);
+            Assert.DoesNotContain(Read<FishTankSave>().FishTank, f => f.Id == 48 || f.Mass == 0);
         }
 
         [Fact]
         public void OwnedBasicItemIsNotSoldAgain()
         {
             Register();
-            RulesSaves.Change<PrefItems>(s => s.BasicItem[1] = true);
-            RulesSaves.Read<Economy>().AddRubles(5000);
+            Change<PrefItems>(s => s.BasicItem[1] = true);
+            Read<Economy>().AddRubles(5000);
             Run("click Open_Shop");
             Run("click Shop/Tab_BasicItem");
             Run("wait 0.1");
@@ -109,7 +109,7 @@ namespace Tests
             Assert.Equal("Лопата", TextOf("Shop/InfoPanel/Info_Panel/Name"));
 
             Assert.Equal(6, Game.Find("Shop").GetComponent<ShowcaseBasikItem>().BuyItem());
-            Assert.Equal(5100.0, RulesSaves.Read<Economy>().Rubles);
+            Assert.Equal(5100.0, Read<Economy>().Rubles);
         }
 
         [Fact]
@@ -122,8 +122,8 @@ namespace Tests
             Run("click Shop/Items/#0");
             Run("click Shop/InfoPanel/Buy");
             // 30 pieces of bread at the start and a pack of 25 for 20 rubles.
-            Assert.Equal(55, RulesSaves.Read<PrefBait>().Bait[1].CountBait);
-            Assert.Equal(80.0, RulesSaves.Read<Economy>().Rubles);
+            Assert.Equal(55, Read<PrefBait>().Bait[1].CountBait);
+            Assert.Equal(80.0, Read<Economy>().Rubles);
         }
     }
 }

@@ -256,30 +256,10 @@ namespace Player
 
             var itemButton = Ui.Prefab(Ui.Btn("ItemButton", null, "", null, 0f, 0f, 380f, 50f).gameObject);
             var error = Ui.ErrorPanel("CaseError", window);
-            var kotPanel = ItemPanel("Kot", panels, "Image_Kot", true, kot, box, false);
-            kot.ListContent = kotPanel.transform.Find("KotContent").gameObject;
-            kot.PanelList = kotPanel.transform.Find("KotList").gameObject;
-            kot.ButtonPref = itemButton;
-            kot.AudioSource = sound;
-            kot.ErrorPanel = error;
-            var linePanel = ItemPanel("Line", panels, "Image_Fl", true, line, box, false);
-            line.ListContent = linePanel.transform.Find("LineContent").gameObject;
-            line.PanelList = linePanel.transform.Find("LineList").gameObject;
-            line.ButtonPref = itemButton;
-            line.AudioSource = sound;
-            line.ErrorPanel = error;
-            var hookPanel = ItemPanel("Hook", panels, "Image_Hook", false, hook, box, true);
-            hook.ListContent = hookPanel.transform.Find("HookContent").gameObject;
-            hook.PanelList = hookPanel.transform.Find("HookList").gameObject;
-            hook.ButtonPref = itemButton;
-            hook.AudioSource = sound;
-            hook.ErrorPanel = error;
-            var baitPanel = ItemPanel("Bait", panels, "Image_Bait", false, bait, box, false);
-            bait.ListContent = baitPanel.transform.Find("BaitContent").gameObject;
-            bait.PanelList = baitPanel.transform.Find("BaitList").gameObject;
-            bait.ButtonPref = itemButton;
-            bait.AudioSource = sound;
-            bait.ErrorPanel = error;
+            var kotPanel = ItemPanel("Kot", panels, "Image_Kot", true, kot, box, false, itemButton, sound, error);
+            var linePanel = ItemPanel("Line", panels, "Image_Fl", true, line, box, false, itemButton, sound, error);
+            var hookPanel = ItemPanel("Hook", panels, "Image_Hook", false, hook, box, true, itemButton, sound, error);
+            var baitPanel = ItemPanel("Bait", panels, "Image_Bait", false, bait, box, false, itemButton, sound, error);
             box.InfoPanels = new[] { rodPanel, kotPanel, linePanel, hookPanel, baitPanel };
 
             var tabs = new[] { "Удочки", "Катушки", "Леска", "Крючки и блёсны", "Наживка" };
@@ -336,12 +316,17 @@ namespace Player
         /// (the hook panel rebuilds its list itself).
         /// </summary>
         private static GameObject ItemPanel(string kind, GameObject panels, string image, bool details, IPanelItem item,
-            FishingCaseWindow box, bool listsItself)
+            FishingCaseWindow box, bool listsItself, GameObject itemButton, GameObject sound, GameObject error)
         {
             var panel = Ui.Obj("Panel_" + kind, panels, 0f, 0f, 1150f, 820f);
             panel.AddComponent<Image>();
-            Ui.Obj(kind + "Content", panel, -350f, 0f, 400f, 760f);
+            dynamic fields = item;
+            fields.ListContent = Ui.Obj(kind + "Content", panel, -350f, 0f, 400f, 760f);
             var list = Ui.Obj(kind + "List", panel, 250f, 100f, 600f, 500f);
+            fields.PanelList = list;
+            fields.ButtonPref = itemButton;
+            fields.AudioSource = sound;
+            fields.ErrorPanel = error;
             Ui.Picture(image, list, 0f, 180f, 120f, 120f);
             Ui.Label("Name", list, "", 0f, 80f, 560f);
             if (details)
