@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Fish;
+using Inventory;
 using PlefsFishingItem;
 using Xunit;
 using Random = UnityEngine.Random;
@@ -29,14 +31,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// The starting rod with its reel, line, hook and a mollusc, cast at Сосновый бор under 5 m,
-        /// where only the 20–150 kg bullhead (fish 58) takes a mollusc; struck when the float goes
-        /// down. A fish over 2 kg is not landed at the bottom, so the fight goes on.
+        /// Puts the rod into play as slot 0 and casts it at Сосновый бор into the first cell whose
+        /// depth (cm) fits.
         /// </summary>
-        private static void HookHeavyFish()
+        private static void Cast(Struct.Rod rod, Func<int, bool> depth)
         {
-            Change<PrefRod>(s => s.Rod[0] = new Struct.Rod(1, 2, "Acamedic 255", 3000, 500, 7, 100f, 1, 1, 100, 1, Mollusc));
-            Change<PrefBait>(s => s.Bait[Mollusc] = new Struct.Bait(Mollusc, 10));
+            Change<PrefRod>(s => s.Rod[0] = rod);
             GoFishing();
             Run("click Button_Case");
             Run("click Panel_Rod/Btn_Play");
@@ -44,8 +44,19 @@ namespace Tests
             Random.InitState(0);
             Run("click Button_Depth");
             var cell = Regex.Matches(Run("show ParentBottom"), "Cell\\(Clone\\) \"(\\d+)\" @(\\d+),(\\d+)")
-                .First(m => int.Parse(m.Groups[1].Value) < 500);
+                .First(m => depth(int.Parse(m.Groups[1].Value)));
             Run("tap " + cell.Groups[2] + " " + cell.Groups[3]);
+        }
+
+        /// <summary>
+        /// The starting rod with its reel, line, hook and a mollusc, cast at Сосновый бор under 5 m,
+        /// where only the 20–150 kg bullhead (fish 58) takes a mollusc; struck when the float goes
+        /// down. A fish over 2 kg is not landed at the bottom, so the fight goes on.
+        /// </summary>
+        private static void HookHeavyFish()
+        {
+            Change<PrefBait>(s => s.Bait[Mollusc] = new Struct.Bait(Mollusc, 10));
+            Cast(new Struct.Rod(1, 2, "Acamedic 255", 3000, 500, 7, 100f, 1, 1, 100, 1, Mollusc), depth => depth < 500);
             for (var i = 0; i < 120 && !Run("show Float").Contains("float_down"); i++) Run("wait 0.5");
             Run("click Button_Strike");
             Run("wait 0.3");
@@ -151,6 +162,27 @@ namespace Tests
             Run("wait 2");
             var rod = Read<PrefRod>().Rod[0];
             Assert.Equal((0, 0f, 90, 0, 0), (rod.Kot, rod.KotHp, rod.FishingLineMeters, rod.Hook, rod.Bait));
+            // The fight is over: no net can land the fish.
+            Assert.Equal(string.Empty, Run("show FishingPanel"));
+        }
+
+        [Fact]
+        public void FeederCatchIsRecordedWithItsBait()
+        {
+            // A spinning rod with hook 3 and bread is a feeder: the fight starts at the bite.
+            Register();
+            Cast(new Struct.Rod(28, 1, "Achilles 228", 4000, 1000, 7, 100f, 1, 1, 100, 3, Bread),
+                depth => depth > 2100 && depth < 3000);
+            for (var i = 0; i < 120 && Run("show FishingPanel") == string.Empty; i++) Run("wait 0.5");
+            Run("click Rod_Down");
+            Run("click Reel_Down");
+            for (var i = 0; i < 100 && Read<FishTankSave>().FishTank[0].Mass == 0; i++)
+            {
+                Run("wait 0.1");
+                Run("click Button_Net");
+            }
+
+            Assert.Equal(Bread, Read<FishTankSave>().FishTank[0].Bait);
         }
 
         [Theory]

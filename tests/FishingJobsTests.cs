@@ -68,6 +68,8 @@ namespace Tests
             Register();
             GoFishing();
             Run("click Button_Case");
+            Assert.Equal("Acamedic 255", TextOf("RodName"));
+            Assert.Contains("<rod_1>", Run("show RodImage"));
             Run("click Tab_Rod");
             Assert.Equal("Acamedic 255", TextOf("RodContent/#0/Name"));
             Assert.Equal("3 кг.", TextOf("RodContent/#0/Mass"));
@@ -140,6 +142,7 @@ namespace Tests
             Assert.Equal(1, Read<PlayerPref>().CatchFish);
             Assert.Equal(1, Read<PlayerCardSave>().FishTable[fish.Id].CountFish);
             Assert.Equal(29, Read<PrefBait>().Bait[1].CountBait);
+            Assert.Equal("29 шт.", TextOf("BaitCount"));
             Run("click Button_Tank");
             Assert.StartsWith("Рыб: 1 шт", TextOf("TankInfo"));
             Assert.Equal(fish.Name, TextOf("TankContent/#0/NameFish"));
@@ -167,12 +170,16 @@ namespace Tests
             Assert.Equal(string.Empty, Run("show Button_Dig"));
             Own(1);
             GoFishing();
+            Run("click Button_Case");
+            Run("click Tab_Bait");
+            Run("click Panel_Bait/Discard");
             Run("click Button_Dig");
             Run("wait 2");
             Assert.Matches("Slider \\[slider [1-9][0-9]*/100\\]", Run("show DiggingWormPanel"));
             Run("wait 30");
             Assert.Equal(string.Empty, Run("show DiggingWormPanel"));
             Assert.InRange(Read<PrefBait>().Bait[2].CountBait, 1, 9);
+            Assert.Equal(0, Read<PrefBait>().Bait[1].CountBait);
         }
 
         [Fact]

@@ -180,6 +180,7 @@ namespace Tests
             Run("type CountEvr 5");
             Run("click AddDol");
             Run("click Open_Bank");
+            Assert.Equal("Bank_Main", Game.Find("Bank/Panels/#2").name);
             Run("click Open_Exchange");
             Assert.Equal("Bank_Exchange", Game.Find("Bank/Panels/#2").name);
 
@@ -201,6 +202,19 @@ namespace Tests
             var help = new FreeAssistanceSave();
             help.Load();
             Assert.False(help.Permission);
+
+            // Reopened after spending down to 59 руб., the bank runs on the new balance.
+            Run("click Bank_Help/Close");
+            Run("click Bank_Main/Close");
+            Wallet().AddRubles(-2900);
+            Run("click Open_Bank");
+            Run("click Open_Help");
+            Assert.Equal("Можно получить", TextOf("FreeAssistanceTimeText"));
+            Run("click Bank_Help/Close");
+            Run("click Open_Exchange");
+            Run("type InputDollars 1");
+            Run("click ExchangeDollarsButton");
+            Assert.Equal((1012.0, 2.0), (Wallet().Rubles, Wallet().GoldCoin));
         }
 
         [Fact]
@@ -231,6 +245,9 @@ namespace Tests
         public void Job07_SettingsSaveSoundsOpenTheGroupAndUnlockTheAdminPanel()
         {
             Register();
+            // The shop is seen once and closed, so its balance must refresh again when reopened.
+            Run("click Open_Shop");
+            Run("click Shop/Close");
             Run("click Open_Settings");
             Assert.Contains("Toggle_Music [off]", Run("show Settings"));
             Run("toggle Toggle_Music on");
@@ -248,11 +265,22 @@ namespace Tests
             Run("type CountRyb 500");
             Run("click AddRyb");
             Assert.Equal("Вы успешно добавили:500 руб", TextOf("AdminText"));
+            // Bread bought in the reopened shop before each of the next two additions.
+            Run("click Open_Shop");
+            Run("click Shop/Tab_Bait");
+            Run("wait 0.1");
+            Run("click Shop/Items/#0");
+            Run("click Shop/InfoPanel/Buy");
+            Run("wait 1");
+            Assert.Equal("Баланс: 580 руб 1 $", TextOf("Shop/InfoBalance"));
             Run("type CountEvr 5");
             Run("click AddDol");
+            Run("click Shop/InfoPanel/Buy");
+            Run("type CountRyb 5");
+            Run("click AddRyb");
             Run("type CountExp 40");
             Run("click AddExp");
-            Assert.Equal((600.0, 6.0), (Wallet().Rubles, Wallet().GoldCoin));
+            Assert.Equal((565.0, 6.0), (Wallet().Rubles, Wallet().GoldCoin));
             var player = new PlayerPref();
             player.Load();
             Assert.True(player.IsAdmin);
@@ -282,6 +310,13 @@ namespace Tests
             var position = new PlayerPositionInfo();
             position.Load();
             Assert.Equal((2, true, 4 * 86400), (position.IdReservoir, position.IsVoucher, position.RemainingTimeStay));
+
+            // A second trip in the same visit starts again at the transport step.
+            Run("click Reservoirs/#0");
+            var permit = Run("show Permit");
+            Assert.Contains("ToogleTransport_Train [on]", permit);
+            Assert.Contains("Next [button]", permit);
+            Assert.DoesNotContain("Result", permit);
         }
 
         [Fact]
@@ -307,11 +342,15 @@ namespace Tests
             card.Load();
             card.FishTable[2].MaxMass = 1500;
             card.FishTable[2].CountFish = 3;
+            card.FishTable[21].CountFish = 5;
+            card.FishTable[40].CountFish = 5;
             card.Save();
 
             Run("click Open_Card");
             Assert.Equal("Псевдоним: Вася\nКарма: 0\nРазряд: 1\nОпыт: 0", TextOf("P_Basic_Info"));
             Assert.Equal("Поймано: 0 рыб\nСломанно удилищ: 0 шт.", TextOf("P_Add_Info"));
+            Assert.Equal("Любимая рыба: \n Плотва (5 шт)", TextOf("P_Favorite_Fish"));
+            Assert.Contains("<1021>", Run("show Fish_Sprite"));
             Run("click Tab_Records");
             Run("wait 1.5");
             Assert.False(Game.Find("Profile").activeSelf);

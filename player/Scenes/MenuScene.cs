@@ -162,7 +162,8 @@ namespace Player
 
         /// <summary>
         /// The bank: three stacked panels (menu, exchange, free help); the one last among its
-        /// siblings is on top. Each panel's Close goes back, or shuts the bank from the first.
+        /// siblings is on top, the menu at first. Each panel's Close goes back, or shuts the bank
+        /// from the first.
         /// </summary>
         private static void BankWindow()
         {
@@ -178,6 +179,7 @@ namespace Player
                 bank.Panels[i].AddComponent<Image>();
                 Ui.Btn("Close", bank.Panels[i], i == 0 ? "Закрыть" : "Назад", bank.ClosePanel, 500f, 340f, 160f, 40f);
             }
+            bank.Panels[0].transform.SetAsLastSibling();
             Ui.Btn("Open_Exchange", bank.Panels[0], "Обмен валюты", () => bank.OpenPanel(1), 0f, 60f, 300f, 50f);
             Ui.Btn("Open_Help", bank.Panels[0], "Бесплатная помощь", () => bank.OpenPanel(2), 0f, -20f, 300f, 50f);
             Ui.Label("Course", bank.Panels[1], "Курс: 1 $ = 953 руб.", 0f, 200f);

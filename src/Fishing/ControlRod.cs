@@ -284,7 +284,7 @@ namespace Fishing
                 AmountResistance = _fish.GetCaughtFish().AmountResistance;
                 SetParametrRod();
                 Handheld.Vibrate();
-                _isBaitOrHook = false;
+                _isBaitOrHook = true;
                 StartCoroutine(UpRodOne());
                 FishMovement();
                 StartCoroutine(DamageEnumerator());
@@ -309,7 +309,6 @@ namespace Fishing
             {
                 if (ispodsad == false) StopAllCoroutines();
                 StopAllCoroutines();
-                SetInfoBaitTopPanel();
                 Rod.GetComponent<Image>().sprite = DefoltRodSprite;
                 RodPower.value = 0;
                 LineTension.value = 0;
@@ -320,8 +319,9 @@ namespace Fishing
                 // used.
                 prefBait.Bait[_rodInfo.Bait].CountBait--;
                 prefBait.Save();
+                SetInfoBaitTopPanel();
                 _prefRod.Save();
-                // The tank records the bait id for float catches and the hook or lure id
+                // The tank records the bait id for float and feeder catches and the lure id
                 // otherwise.
                 int id = (isBait) ? _rodInfo.Bait : _rodInfo.HookId;
                 gameObject.GetComponent<Fishing>().EndFishing(_fish, id, _nameReservoir + ", " + _namePlace);
@@ -753,16 +753,15 @@ namespace Fishing
         }
 
         /// <summary>
-        /// Line and reel are removed from the save only while a rod is open. Afterwards the rod
-        /// closes, so a repeat call does nothing more.
+        /// Line and reel are removed from the save only while a rod is open, and the fight ends as
+        /// when the line is cut. Afterwards the rod closes, so a repeat call does nothing more.
         /// </summary>
         private void BreakKot()
         {
             if (_isOpenRod)
             {
                 AudioSource.GetComponent<VoiceRod>().BreakKot();
-                AudioSource.GetComponent<VoiceRod>().BreakFishingLine();
-                _prefRod.TakeAwayFishingLine(_activRod);
+                TakeAwayFishingLine();
                 _prefRod.ClearDeletKot(_activRod);
             }
 

@@ -41,6 +41,7 @@ namespace Fishing
             }
             
             DiggingWormPanel.SetActive(false);
+            _prefBait.Load();
             _prefBait.SetCountBait(2, Random.Range(1, 10));
             _prefBait.Save();
         }

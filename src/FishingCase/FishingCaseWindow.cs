@@ -190,6 +190,7 @@ namespace FishingCase
         private void SetInfo(int id)
         {
             _rodBase.LoadBase();
+            _prefRod.Load();
             
             _activRod = id;
             

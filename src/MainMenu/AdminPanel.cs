@@ -25,12 +25,14 @@ namespace MainMenu
         {
             // Convert.ToInt32 throws on non-numeric text and returns 0 for null, so empty or
             // invalid input stops the handler before the message.
+            _economy.Load();
             _economy.AddRubles(System.Convert.ToInt32(CountRyb.text));
             Text.text = "Вы успешно добавили:" + CountRyb.text + " руб";
         }
 
         public void AddDol()
         {
+            _economy.Load();
             _economy.AddGoldCoin(System.Convert.ToInt32(CountEvr.text));
             Text.text = "Вы успешно добавили:" + CountEvr.text + " $";
         }

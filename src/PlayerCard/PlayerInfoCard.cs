@@ -1,3 +1,4 @@
+using Fish;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.U2D;
@@ -13,6 +14,8 @@ namespace PlayerCard
         public SpriteAtlas FishsAtlas;
         
         private readonly PlayerPref _playerPref = new PlayerPref();
+        private readonly PlayerCardSave _playerCardSave = new PlayerCardSave();
+        private readonly FishBase _fishBase = new FishBase();
 
         /// <summary>
         /// Перезагрузка 
@@ -56,10 +59,19 @@ namespace PlayerCard
             // the hierarchy must match.
             var fish = gameObject.transform.Find("Fish_Sprite").gameObject;
                 
-            // The favourite fish text and sprite key are fixed strings and are not read from the
-            // profile.
-            favoriteFish.GetComponent<Text>().text = "Любимая рыба: \n Карась серебряный (250 шт)";
-            fish.GetComponent<Image>().sprite = FishsAtlas.GetSprite("1002");
+            // The species caught most often in the records, from id 1 as the table lists them; the
+            // first one wins a tie.
+            _playerCardSave.Load();
+            _fishBase.LoadBase();
+            var id = 1;
+            for (var i = 2; i < _fishBase.Fish.Length; i++)
+            {
+                if (_playerCardSave.FishTable[i].CountFish > _playerCardSave.FishTable[id].CountFish) id = i;
+            }
+
+            favoriteFish.GetComponent<Text>().text = "Любимая рыба: \n " + _fishBase.Fish[id].Name + " (" +
+                                                     _playerCardSave.FishTable[id].CountFish + " шт)";
+            fish.GetComponent<Image>().sprite = FishsAtlas.GetSprite(1000 + id + string.Empty);
 
         }
 

@@ -20,6 +20,7 @@ namespace UnityEngine
         private static readonly List<Object> _pendingDestroys = new List<Object>();
         private static readonly Dictionary<Type, List<FieldInfo>> _fieldCache = new Dictionary<Type, List<FieldInfo>>();
         private static string _pendingScene;
+        private static bool _building;
         private static double _fixedTime;
 
         internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
@@ -42,13 +43,20 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every scene object at once, stops all coroutines, then builds the named scene
-        /// through <see cref="SceneBuilder"/>.
+        /// through <see cref="SceneBuilder"/> and runs OnEnable for the objects active once it is
+        /// built.
         /// </summary>
         public static void LoadScene(string name)
         {
             ClearScene();
             SceneName = name;
+            _building = true;
             SceneBuilder?.Invoke(name);
+            _building = false;
+            foreach (var root in _roots.ToArray())
+            {
+                RunOnEnables(root);
+            }
         }
 
         /// <summary>
@@ -213,6 +221,28 @@ namespace UnityEngine
             if (obj is not null)
             {
                 _pendingDestroys.Add(obj);
+            }
+        }
+
+        /// <summary>
+        /// Runs OnEnable for the enabled behaviours active in the hierarchy from this object down;
+        /// while a scene is being built, LoadScene does it once the scene is whole.
+        /// </summary>
+        internal static void RunOnEnables(GameObject go)
+        {
+            if (_building)
+            {
+                return;
+            }
+
+            var behaviours = new List<MonoBehaviour>();
+            AddActiveBehaviours(go, behaviours);
+            foreach (var behaviour in behaviours)
+            {
+                if (behaviour.OnEnableAction != null && behaviour.isActiveAndEnabled)
+                {
+                    Guard(behaviour.OnEnableAction);
+                }
             }
         }
 

@@ -71,7 +71,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Takes effect at once; deactivating stops the coroutines of the behaviours on this
-        /// object and under it.
+        /// object and under it, activating a scene object runs the OnEnable of those that become
+        /// active in the hierarchy.
         /// </summary>
         public void SetActive(bool value)
         {
@@ -84,6 +85,10 @@ namespace UnityEngine
             if (!value)
             {
                 Engine.StopCoroutinesUnder(this);
+            }
+            else if (activeInHierarchy && InScene)
+            {
+                Engine.RunOnEnables(this);
             }
         }
 

@@ -1,5 +1,6 @@
 // Part of the plain stand-in for the Unity engine, written from the game's callers:
-// MonoBehaviour (Start/Update/FixedUpdate found by name, coroutines) and the yield instructions.
+// MonoBehaviour (OnEnable/Start/Update/FixedUpdate found by name, coroutines) and the yield
+// instructions.
 using System;
 using System.Collections;
 using System.Reflection;
@@ -7,12 +8,14 @@ using System.Reflection;
 namespace UnityEngine
 {
     /// <summary>
-    /// Base of the game's scripts. The player loop calls their Start, FixedUpdate and Update
-    /// (private or public, found by name). Made with <c>new</c>, a script has no gameObject.
+    /// Base of the game's scripts. The player loop calls their Start, FixedUpdate and Update, and
+    /// their object's activation their OnEnable (private or public, found by name). Made with
+    /// <c>new</c>, a script has no gameObject.
     /// </summary>
     public class MonoBehaviour : Behaviour
     {
         internal bool Started;
+        internal Action OnEnableAction;
         internal Action StartAction;
         internal Action UpdateAction;
         internal Action FixedUpdateAction;
@@ -55,6 +58,7 @@ namespace UnityEngine
         {
             base.Attach(owner);
             Started = false;
+            OnEnableAction = FindMessage("OnEnable");
             StartAction = FindMessage("Start");
             UpdateAction = FindMessage("Update");
             FixedUpdateAction = FindMessage("FixedUpdate");

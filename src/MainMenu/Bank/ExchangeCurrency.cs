@@ -34,7 +34,7 @@ namespace MainMenu.Bank
         
 //----------------------------------------------------------------------
         
-        private void Start()
+        private void OnEnable()
         {
             _economy.Load();
             _freeAssistanceSave.Load();

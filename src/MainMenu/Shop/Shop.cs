@@ -21,9 +21,9 @@ namespace MainMenu.Shop
 
         private readonly Economy _economy = new Economy();
 
-        private void Start()
+        private void OnEnable()
         {
-            // Needs a child named InfoBalance, otherwise Find returns null and Start throws.
+            // Needs a child named InfoBalance, otherwise Find returns null and OnEnable throws.
             _balance = gameObject.transform
                 .Find("InfoBalance").gameObject;
 

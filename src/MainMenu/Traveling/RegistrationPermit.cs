@@ -49,8 +49,11 @@ namespace MainMenu.Traveling
 
         public void StartRegistrationPermit(int idReservoir)
         {
-            // Restarting at step 0 means the next ActiounNextBtm shows panel 1.
+            // Restarting at step 0 shows panel 0 and the Next button; the next ActiounNextBtm
+            // shows panel 1.
             _action = 0;
+            for (var i = 0; i < RegPanels.Length; i++) RegPanels[i].SetActive(_action == i);
+            NextButton.gameObject.SetActive(true);
             _countDay = 3;
             _idReservoir = idReservoir;
         }
