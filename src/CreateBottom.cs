@@ -86,8 +86,7 @@ public class CreateBottom : MonoBehaviour
 
         for (int i = 0; i < _coutStolp; i++)
         {
-            // Stops one short, so the last column of cells is never filled.
-            for (int j = 0; j < _coutYa4Ki - 1; j++)
+            for (int j = 0; j < _coutYa4Ki; j++)
             {
                 CreateCybe(i, j);
             }
@@ -150,9 +149,7 @@ public class CreateBottom : MonoBehaviour
         //перебор рыб в определённом месте 
         foreach (int t in placefishs)
         {
-            // Compares the heaviest mass against a depth value and stores depth, so the result is
-            // the last fish that passes, not the deepest.
-            if (fishBase.Fish[t].Mass[2] >= dno)
+            if (fishBase.Fish[t].Depth[1] >= dno)
             {
                 dno = fishBase.Fish[t].Depth[1];
                 fishname = fishBase.Fish[t].Name;

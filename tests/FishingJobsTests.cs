@@ -248,6 +248,13 @@ namespace Tests
             Run("click MakeBait");
             Assert.Equal("Наживка успешно приготовлена.", TextOf("TankMessage/Text"));
             Assert.Equal(1, Read<PrefBait>().Bait[9].CountBait);
+            Change<PrefItems>(items => Array.Fill(items.Item, new Items.Item(1, 2)));
+            Run("click TankContent/#0");
+            Run("click Fry");
+            Assert.StartsWith("Нету свободного места в рюкзаке!", TextOf("TankMessage/Text"));
+            Assert.Equal("Рыб: 2 шт  | Общий вес: 1 кг", TextOf("TankInfo"));
+            Assert.All(Read<PrefItems>().Item, i => Assert.Equal(2, i.Id));
+            Change<PrefItems>(items => Array.Fill(items.Item, new Items.Item(0, 0)));
             Run("click TankContent/#0");
             Run("click Fry");
             Assert.Equal(10, Read<PrefItems>().Item[0].Id);

@@ -149,7 +149,13 @@ namespace FishTank
             }
             // Item(1, 9) takes typeId first, so this is type 1 with id 9, matching "Сушеная рыба"
             // in FoodBase.
-            prefItem.Item[CheckNullItem()] = new global::Items.Item(1, 9);
+            var slot = CheckNullItem();
+            if (slot < 0)
+            {
+                _audioSource.GetComponent<Sound.AudioUi>().PlayClick_Error();
+                return "Нету свободного места в рюкзаке! Освободите место и повторите попытку.";
+            }
+            prefItem.Item[slot] = new global::Items.Item(1, 9);
             saveFishTank.FishTank[activFish] = new FishTankStructure(0, false, 0, string.Empty, 0, 0, string.Empty);
             saveFishTank.Save();
             prefItem.Save();
@@ -175,7 +181,13 @@ namespace FishTank
                 _audioSource.GetComponent<Sound.AudioUi>().PlayClick_Error();
                 return "Рыба должна быть не больше 1700 грамм.";
             }
-            prefItem.Item[CheckNullItem()] = new global::Items.Item(1, 10);
+            var slot = CheckNullItem();
+            if (slot < 0)
+            {
+                _audioSource.GetComponent<Sound.AudioUi>().PlayClick_Error();
+                return "Нету свободного места в рюкзаке! Освободите место и повторите попытку.";
+            }
+            prefItem.Item[slot] = new global::Items.Item(1, 10);
             saveFishTank.FishTank[activFish] = new FishTankStructure(0, false, 0, string.Empty, 0, 0, string.Empty);
             saveFishTank.Save();
             prefItem.Save();
@@ -202,7 +214,13 @@ namespace FishTank
                 _audioSource.GetComponent<Sound.AudioUi>().PlayClick_Error();
                 return "Рыба должна быть не больше 2000 грамм.";
             }
-            prefItem.Item[CheckNullItem()] = new global::Items.Item(1, 11);
+            var slot = CheckNullItem();
+            if (slot < 0)
+            {
+                _audioSource.GetComponent<Sound.AudioUi>().PlayClick_Error();
+                return "Нету свободного места в рюкзаке! Освободите место и повторите попытку.";
+            }
+            prefItem.Item[slot] = new global::Items.Item(1, 11);
             saveFishTank.FishTank[activFish] = new FishTankStructure(0, false, 0, string.Empty, 0, 0, string.Empty);
             saveFishTank.Save();
             prefItem.Save();
@@ -211,8 +229,7 @@ namespace FishTank
         }
 
         /// <summary>
-        /// Returns the first inventory slot whose Id is 0. With no free slot it also returns 0, so
-        /// the item in slot 0 is overwritten.
+        /// Returns the first inventory slot whose Id is 0, or -1 when there is no free slot.
         /// </summary>
         private int CheckNullItem()
         {
@@ -229,7 +246,7 @@ namespace FishTank
                     return a;
                 }
             }
-            return 0;
+            return -1;
         }
     }
 }

@@ -260,7 +260,7 @@ namespace Fishing
                 Pop[1].SetActive(false);
                 Pop[2].SetActive(true);
                 Pop[2].GetComponent<Image>().sprite = PopSprite[0];
-                _fish.LoadFishDataBase(1, _idPlace);
+                _fish.LoadFishDataBase(_idReservoir, _idPlace);
                 _isBaitOrHook = true;
                 _fish.CatchFishBait(_depth, _rodInfo.Bait);
                 // The float twitches 5 to 19 times before the strike window opens, because
@@ -275,7 +275,7 @@ namespace Fishing
             {
                 Pop[1].SetActive(true);
                 Pop[2].SetActive(false);
-                _fish.LoadFishDataBase(1, _idPlace);
+                _fish.LoadFishDataBase(_idReservoir, _idPlace);
                 _fish.CatchFishBait(_depth, _rodInfo.Bait);
                 yield return new WaitForSeconds(_fish.GetSecond());
                 StartCoroutine(PlayWaterSplashSound());
@@ -697,7 +697,7 @@ namespace Fishing
         {
             // The rod HP is checked before any wear is applied, so a rod breaks on the tick after
             // it reaches 0.
-            if (_prefRod.Rod[_activRod].RodHp <= 0)
+            if (isRod && _prefRod.Rod[_activRod].RodHp <= 0)
             {
                 BreakRod();
             }
@@ -880,9 +880,9 @@ namespace Fishing
 
         private void AnimationCasting(float count)
         {
-            // The ratio of fish mass to rod limit picks animation set 1, 2 or 3. A value of
-            // exactly 40 or 100 picks none.
-            var itog = _fish.GetCaughtFish().Mass / _rodInfo.MaxMass;
+            // The fish mass as a percentage of the rod limit picks animation set 1, 2 or 3. A
+            // value of exactly 40 or 100 picks none.
+            var itog = _fish.GetCaughtFish().Mass * 100 / _rodInfo.MaxMass;
             if (itog < 40)
                 SetImageRod(1, count);
             if (itog > 40 && itog < 100)

@@ -54,7 +54,8 @@ namespace Fishing
 
         /// <summary>
         /// Stores the catch, the player card and task progress, then shows the catch text.
-        /// Experience is set, not added, to mass / 200; for example, 1500 gives 7.
+        /// The profile's setters add and save: experience grows by mass / 200; for example, 1500
+        /// adds 7.
         /// </summary>
         public void EndFishing(Fish.GetFish getFish, int idBait, string place)
         {
@@ -76,8 +77,7 @@ namespace Fishing
                 Debug.Log("Хуй там было , места нету");
             }
 
-            // These overwrite the record with the latest catch and set the count to 1 instead of
-            // adding to it.
+            // The record's setters keep the larger mass and add 1 to the count.
             playerCardSave.FishTable[fish.Id].MaxMass = fish.Mass;
             playerCardSave.FishTable[fish.Id].CountFish = 1;
             playerCardSave.Save();

@@ -23,6 +23,7 @@ namespace Fishing
             _massFish = massFish;
             
             gameObject.SetActive(true);
+            StopAllCoroutines();
             StartCoroutine(ShouText());
         }
 
@@ -33,6 +34,7 @@ namespace Fishing
         private void Start()
         {
             gameObject.SetActive(true);
+            StopAllCoroutines();
             StartCoroutine(ShouText());
         }
 

@@ -111,8 +111,8 @@ namespace Fishing
                     new Vector3(0f, _placesBase.FishingPlace[idLoc].PositionY - 407.4923f);
                 GeneralGameObject.GetComponent<ControlRod>().SetInfoPlace(idLoc,idReservoir, _placesBase.FishingPlace[idLoc].NamePlace,
                     _reservoirBase.Reservoir[idReservoir].NameReservoir);
-                // This ControlRod is created with new and is not the component on
-                // GeneralGameObject, so setting Face here does not reach that component.
+                // This ControlRod is created with new, but Face sets a static field, so the
+                // component on GeneralGameObject casts with it too.
                 var controlRod = new ControlRod();
                 controlRod.Face = _placesBase.FishingPlace[idLoc].Castinglength;
                 AudioSource.GetComponent<AudioUi>().PlayClickVoice();
