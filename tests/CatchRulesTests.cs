@@ -219,6 +219,17 @@ namespace Tests
             Assert.Equal((1, 1, 70), (line.Id, line.Type, line.FishingLineMeters));
             Assert.Equal(hooks, Read<PrefHook>().Hook.Where(h => h.Id != 0).Select(h => h.Id));
             Assert.Equal(lures, Read<PrefLure>().Lure.Where(l => l.Id != 0).Select(l => l.Id));
+
+            // With no free reel slot the reel is lost, but the line and the hook or lure still go back.
+            Change<PrefKot>(s => Array.Fill(s.Kot, new Struct.Kot(7, 100f)));
+            rods.Rod[1] = new Struct.Rod(28, 1, "Achilles 228", 4000, 1000, 1, 60f, 1, 1, 70, hookOrLure, 0);
+            deleting = rods.ClearDeletRod(1);
+            while (deleting.MoveNext())
+            {
+            }
+
+            Assert.Equal(2, Read<PrefFishingLine>().FishingLine.Count(l => l.FishingLineMeters == 70));
+            Assert.Equal(2, Read<PrefHook>().Hook.Count(h => h.Id == hookOrLure) + Read<PrefLure>().Lure.Count(l => l.Id == hookOrLure));
         }
 
         [Fact]
@@ -237,7 +248,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LureInTheTackleListShowsAsALure()
+        public void LureInTheTackleListShowsAndActsAsALure()
         {
             // Hook slot 0 holds the starting BaitHolder; lure slot 0 gets Circl-5105.
             Register();
@@ -246,6 +257,15 @@ namespace Tests
             Run("click Button_Case");
             Run("click Tab_Hook");
             Assert.Equal("Circl-5105", TextOf("HookList/Name"));
+
+            // The float rod takes the hook; the rebuilt list then selects the lure, which it refuses.
+            Run("click HookContent/#0");
+            Run("click Panel_Hook/Fit");
+            Assert.Equal("Circl-5105", TextOf("HookList/Name"));
+            Run("click Panel_Hook/Fit");
+            Assert.Equal(1, Read<PrefRod>().Rod[0].Hook);
+            Run("click Panel_Hook/Discard");
+            Assert.All(Read<PrefLure>().Lure, l => Assert.Equal(0, l.Id));
         }
 
         [Fact]

@@ -105,6 +105,19 @@ namespace Tests
             Assert.Equal(rubles - 80 + 32, Read<Economy>().Rubles);
             Assert.Equal(0, Read<PrefRod>().Rod[0].Id);
             Assert.Equal(0, Count("RodContent", "RodButton"));
+
+            // Listed again, the first of two rods is selected, and deleting it takes its own button.
+            Change<PrefRod>(s =>
+            {
+                s.Rod[0] = new Struct.Rod(1, 2, "Acamedic 255", 3000, 500, 0, 0f, 0, 0, 0, 0, 0);
+                s.Rod[1] = new Struct.Rod(28, 1, "Achilles 228", 4000, 1000, 0, 0f, 0, 0, 0, 0, 0);
+            });
+            Run("click Tab_Rod");
+            Run("wait 0.2");
+            Assert.Equal("Acamedic 255", TextOf("RodName"));
+            Run("click Panel_Rod/Btn_Delete");
+            Assert.Equal(1, Count("RodContent", "RodButton"));
+            Assert.Equal("Achilles 228", TextOf("RodContent/#0/Name"));
         }
 
         [Fact]

@@ -346,9 +346,9 @@ namespace FishingCase
         private IEnumerator LoadRod()
         {
             _prefRod.Load();
-            // Zero here means no rod is selected yet; the first button that gets made selects its
+            // -1 here means no rod is selected yet; the first button that gets made selects its
             // rod.
-            _idFirstItem = 0;
+            _idFirstItem = -1;
             StartCoroutine(ClearObjPanel(ButtonRodContent));
             for (var i = 0; i < _prefRod.Rod.Length; i++)
             {
@@ -399,9 +399,10 @@ namespace FishingCase
             // Rod type starts at 1 and picks the icon from TypeRod at index type - 1.
             imageGameObject.GetComponent<Image>().sprite = TypeRod[_prefRod.Rod[id].Type-1];
             
-            if (_idFirstItem == 0)
+            if (_idFirstItem == -1)
             {
                 _idFirstItem = id;
+                _activRodGameObject = button;
                 SetInfo(_idFirstItem);
             }
         }

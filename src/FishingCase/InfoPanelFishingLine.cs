@@ -32,6 +32,7 @@ namespace FishingCase
 
         public void StartInitializeItem()
         {
+            StopAllCoroutines();
             StartCoroutine(InitializeItem());
         }
         public IEnumerator InitializeItem()
@@ -42,8 +43,8 @@ namespace FishingCase
 
             _prefFishingLine.Load();
             _fishingLineBase.LoadBase();
-            // Zero serves as "no item found", so a line in slot 0 can never count as first. The
-            // panel then shows slot 0 even when it is empty.
+            // The first line found is chosen as first. With no line the panel shows slot 0 even
+            // though it is empty.
             int idFirstItem = 0;
             _countItems = 0;
             for (int i = 0; i < _prefFishingLine.FishingLine.Length; i++)
@@ -54,7 +55,7 @@ namespace FishingCase
                 }
                 else
                 {
-                    if(idFirstItem == 0)
+                    if(_countItems == 0)
                     {
                         idFirstItem = i;
                     }
@@ -97,12 +98,12 @@ namespace FishingCase
 
                 AudioSource.GetComponent<AudioUi>().PlaySetItemVoice();
 
+                StopAllCoroutines();
                 StartCoroutine(InitializeItem());
             }
             else
             {
                 SetError("Вы пытаетесь установить пустоту.\nВыберите предмет для установки и повторите действие.");
-                AudioSource.GetComponent<AudioUi>().PlayClick_Error();
             }
         }
         public void CreateButtonItem(int id, bool boolean)

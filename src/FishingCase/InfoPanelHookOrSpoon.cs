@@ -23,8 +23,7 @@ namespace FishingCase
         //-------------------------------------------
         private static int _activItemId, _activRod, _countItems;
         /// <summary>
-        /// Set only when a button is clicked, so before the first click it holds its default or the
-        /// last panel's choice.
+        /// The kind of the selected item, set with the selection by SetInfoItem.
         /// </summary>
         private static bool _isHook;
 
@@ -145,7 +144,6 @@ namespace FishingCase
             else
             {
                 SetError("Вы пытаетесь установить пустоту.\nВыберите предмет для установки и повторите действие.");
-                AudioSource.GetComponent<AudioUi>().PlayClick_Error();
             }
         }
         /// <summary>
@@ -187,8 +185,7 @@ namespace FishingCase
             butPrefObj.transform.localScale = new Vector3(1f, 1f, 1f);
 
             var b = butPrefObj.GetComponent<Button>();
-            // _isHook is set only here, so the kind a later install uses comes from the last
-            // clicked button.
+            // The kind a later install uses comes from the last selected item.
             b.onClick.AddListener(delegate () { SetInfoItem(id, isHook); _isHook = isHook; AudioSource.GetComponent<AudioUi>().PlayClickVoice(); });
 
             var txtObj = butPrefObj.transform.Find("Text").gameObject;
@@ -201,6 +198,7 @@ namespace FishingCase
         {
             _hookBase.LoadBase();
             _activItemId = id;
+            _isHook = boolean;
             var hootItem = _prefHook.Hook[id];
             var imageObj = PanelList.transform.Find("Image_Hook").gameObject;
             var nameObj = PanelList.transform.Find("Name").gameObject;

@@ -30,6 +30,7 @@ namespace FishingCase
         private readonly KotBase _kotBase = new KotBase();
         public void StartInitializeItem()
         {
+            StopAllCoroutines();
             StartCoroutine(InitializeItem());
         }
         public IEnumerator InitializeItem()
@@ -51,8 +52,8 @@ namespace FishingCase
                 {
                     _countItems++;
                     CreateButtonItem(i, false);
-                    // Zero marks "none found", so a keepnet in slot 0 is never chosen as first.
-                    if (idFirstItem == 0)
+                    // The first keepnet found is chosen as first; with none, slot 0 is shown.
+                    if (_countItems == 1)
                         idFirstItem = i;
                     yield return new WaitForSeconds(0.005f);
                 }
@@ -83,12 +84,12 @@ namespace FishingCase
                 _prefKot.Save();
 
                 AudioSource.GetComponent<AudioUi>().PlaySetItemVoice();
+                StopAllCoroutines();
                 StartCoroutine(InitializeItem());
             }
             else
             {
                 SetError("Вы пытаетесь установить пустоту.\nВыберите предмет для установки и повторите действие.");
-                AudioSource.GetComponent<AudioUi>().PlayClick_Error();
             }
         }
         public void CreateButtonItem(int id, bool boolean)

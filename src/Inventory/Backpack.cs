@@ -84,6 +84,7 @@ namespace Inventory
 		/// </summary>
 		public void CheckDropDown(int value)
 		{
+			StopAllCoroutines();
 			switch (value)
 			{
 				case 0:

@@ -69,9 +69,8 @@ namespace PlefsFishingItem
             
             for (var i = 0; i < count; i++)
             {
-                // count2 counts occupied slots and is cleared only after a successful insert. If
-                // one stage finds no free slot, later stages start with a nonzero count and stop
-                // early.
+                // count2 counts occupied slots and starts from zero at each stage, so a full
+                // inventory drops only its own part.
                 if (count2 == count)
                 {
                     break;
@@ -94,6 +93,7 @@ namespace PlefsFishingItem
             }
 
             count = fl.FishingLine.Length;
+            count2 = 0;
             
             for (var i = 0; i < count; i++)
             {
@@ -117,6 +117,7 @@ namespace PlefsFishingItem
             
             // An id of 1000 or more is a lure and goes back to the lure inventory; lower ids go
             // back to hooks.
+            count2 = 0;
             if (rod.Hook < 1000)
             {
                 count = hook.Hook.Length;
