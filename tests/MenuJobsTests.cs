@@ -171,6 +171,17 @@ namespace Tests
                 Run("wait 0.1");
                 Assert.Equal(first, TextOf("Shop/Items/#0/Name"));
             }
+
+            // With no rubles left, premium bait, hook and line are paid in dollars alone.
+            Wallet().AddGoldCoin(700);
+            foreach (var tab in new[] { "Bait", "Hook", "FishingLine" })
+            {
+                Run("click PremiumShop/Tab_" + tab);
+                Run("wait 0.1");
+                Run("click PremiumShop/Items/#0");
+                Run("click PremiumShop/InfoPanel/Buy");
+            }
+            Assert.Equal((0.0, 701.0 - 10 - 50 - 600), (Wallet().Rubles, Wallet().GoldCoin));
         }
 
         [Fact]
@@ -202,6 +213,7 @@ namespace Tests
             var help = new FreeAssistanceSave();
             help.Load();
             Assert.False(help.Permission);
+            Assert.Equal(DateTime.Today, help.TimeReceiveAssistance.Date);
 
             // Reopened after spending down to 59 руб., the bank runs on the new balance.
             Run("click Bank_Help/Close");
@@ -293,6 +305,7 @@ namespace Tests
             Register();
             Run("click Open_Travel");
             Run("wait 0.1");
+            Assert.Equal("Байкал", TextOf("Reservoirs/#1/Text"));
             Run("click Reservoirs/#1");
             Assert.Contains("Next [button off]", Run("show Permit"));
             Run("toggle ToogleTransport_Train on");

@@ -89,7 +89,7 @@ namespace Tests
 
         [Theory]
         [InlineData(4, 600, 5)] // rank 5 needs 600
-        [InlineData(4, 601, 4)] // only the exact threshold raises the rank
+        [InlineData(4, 601, 5)] // experience past the threshold raises the rank too
         [InlineData(15, 10000, 15)] // the table ends at rank 15
         public void RankRisesAtTheNextRanksThreshold(int rank, int experience, int expected)
         {

@@ -49,9 +49,9 @@ namespace MainMenu
             _playerPref.Load();
             
             // Guard against rank values beyond the table.
-            if (_playerPref.Discharge > 500) return;
-            // Exact equality: experience that jumps past the threshold does not match.
-            if (_playerPref.Experience == _dischargeData.ExperienceLvl(_playerPref.Discharge + 1) )
+            if (_playerPref.Discharge >= 15) return;
+            // Experience that jumps past the threshold counts too; the setter adds one and saves.
+            if (_playerPref.Experience >= _dischargeData.ExperienceLvl(_playerPref.Discharge + 1) )
                 _playerPref.Discharge = 1;
         }
 
@@ -76,7 +76,7 @@ namespace MainMenu
                 while (_playerPosition.RemainingTimeStay >= 0)
                 {
                     _playerPosition.Load();
-                    // Setting -1 ends the loop after one pass.
+                    // The setter adds: -1 takes one second off the stay and saves it.
                     _playerPosition.RemainingTimeStay = -1;
                     yield return new WaitForSeconds(1f);
                 }

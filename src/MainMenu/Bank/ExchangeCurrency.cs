@@ -66,8 +66,8 @@ namespace MainMenu.Bank
         {
             if (InputDollars.text != string.Empty)
             {
-                // int.Parse throws on text that is not a whole number or is too large for int.
-                _dollars = int.Parse(InputDollars.text);
+                // Text that is not a whole number within int, such as a lone "-", reads as 0.
+                int.TryParse(InputDollars.text, out _dollars);
             }
 
             if (InputDollars.text == string.Empty)
@@ -125,7 +125,7 @@ namespace MainMenu.Bank
             else
             {
                 FreeAssistanceTimeText.text =
-                    "Через " + (new TimeSpan(1) - _freeAssistanceSave.CountTimeReceiveAssistance);
+                    "Через " + (TimeSpan.FromDays(1) - _freeAssistanceSave.CountTimeReceiveAssistance);
             }
 
             FreeAssistanceButton.interactable = _freeAssistanceSave.Permission;
@@ -144,7 +144,7 @@ namespace MainMenu.Bank
             // This struct is the default DateTime and is never set.
             var now = new TimeSpan(_dateTime.Hour, _dateTime.Millisecond, _dateTime.Second);
 
-            _freeAssistanceSave.TimeReceiveAssistance = (new DateTime()).Date;
+            _freeAssistanceSave.TimeReceiveAssistance = DateTime.Now;
             _freeAssistanceSave.Permission = false;
 
             _freeAssistanceSave.Save();

@@ -103,7 +103,7 @@ namespace MainMenu.Shop
             itemImage.GetComponent<Image>().sprite = ItemAtlas.GetSprite(AtlasPrefix() + id);
             itemName.GetComponent<Text>().text = item.Name;
             itemInfo.GetComponent<Text>().text = "";
-            price.GetComponent<Text>().text = item.Price + " руб.";
+            price.GetComponent<Text>().text = item.Price + (_isPremium ? " $" : " руб.");
             // The id is captured per button, so each click selects its own entry; _idItem is only
             // set by a click.
             button.GetComponent<Button>().onClick.AddListener(() =>
@@ -115,8 +115,8 @@ namespace MainMenu.Shop
         }
 
         /// <summary>
-        /// Result codes: 3 not enough gold, 2 not enough rubles, 5 bought. The ruble check also
-        /// applies to premium items.
+        /// Result codes: 3 not enough gold, 2 not enough rubles, 5 bought. A premium bait is checked
+        /// and paid in gold, any other in rubles.
         /// </summary>
         public int BuyItem()
         {
@@ -125,12 +125,12 @@ namespace MainMenu.Shop
             var bait = _baitBase.Bait[_idItem];
 
             if (_baitBase.Bait[_idItem].IsPremium && _economy.GoldCoin < bait.Price) return 3;
-            if (_economy.Rubles < bait.Price) return 2;
+            if (!_baitBase.Bait[_idItem].IsPremium && _economy.Rubles < bait.Price) return 2;
 
             // Stores the bait's own Count for this id through SetCountBait before money is
             // deducted.
             _prefBait.SetCountBait(_idItem, _baitBase.Bait[_idItem].Count);
-            if (_isPremium)
+            if (bait.IsPremium)
                 _economy.AddGoldCoin(-1 * bait.Price);
             else
                 _economy.AddRubles(-1 * bait.Price);

@@ -123,11 +123,11 @@ namespace MainMenu.Shop
             if (_prefItems.BasicItem[_idItem])
                 return 6;
             if (_bItemBase.Item[_idItem].IsPremium && _economy.GoldCoin < item.Price) return 3;
-            if (_economy.Rubles < item.Price) return 2;
+            if (!_bItemBase.Item[_idItem].IsPremium && _economy.Rubles < item.Price) return 2;
 
             // The ownership flag is set and saved before the price is deducted.
             CycleBuyKot(_idItem);
-            if (_isPremium)
+            if (item.IsPremium)
                 _economy.AddGoldCoin(-1 * item.Price);
             else
                 _economy.AddRubles(-1 * item.Price);

@@ -130,11 +130,11 @@ namespace MainMenu.Shop
             EmptySpaceCheck();
             if (_emptySpace) return 1;
             if (_fishingLineBase.FishingLine[_idItem].IsPremium && _economy.GoldCoin < item.Price) return 3;
-            if (_economy.Rubles < item.Price) return 2;
+            if (!_fishingLineBase.FishingLine[_idItem].IsPremium && _economy.Rubles < item.Price) return 2;
 
             CycleBuyFishingLine(_idItem);
 
-            if (_isPremium)
+            if (item.IsPremium)
                 _economy.AddGoldCoin(-1 * item.Price);
             else
                 _economy.AddRubles(-1 * item.Price);

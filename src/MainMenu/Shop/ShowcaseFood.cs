@@ -130,8 +130,8 @@ namespace MainMenu.Shop
         }
 
         /// <summary>
-        /// Result codes: 1 inventory full, 2 not enough rubles, 5 bought. There is no gold check,
-        /// so a premium purchase is gated on rubles but deducts gold.
+        /// Result codes: 1 inventory full, 3 not enough gold, 2 not enough rubles, 5 bought. A
+        /// premium purchase is checked and paid in gold, any other in rubles.
         /// </summary>
         public int BuyItem()
         {
@@ -141,7 +141,8 @@ namespace MainMenu.Shop
 
             EmptySpaceCheck();
             if (_emptySpace) return 1;
-            if (_economy.Rubles < item.Price) return 2;
+            if (_isPremium && _economy.GoldCoin < item.Price) return 3;
+            if (!_isPremium && _economy.Rubles < item.Price) return 2;
 
             CycleBuyItem(_idItem);
 

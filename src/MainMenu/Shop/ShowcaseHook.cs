@@ -112,8 +112,8 @@ namespace MainMenu.Shop
         }
 
         /// <summary>
-        /// Result codes: 1 inventory full, 3 not enough gold, 2 not enough rubles, 5 bought. The
-        /// ruble check also applies to premium hooks.
+        /// Result codes: 1 inventory full, 3 not enough gold, 2 not enough rubles, 5 bought. A
+        /// premium hook is checked and paid in gold, any other in rubles.
         /// </summary>
         public int BuyItem()
         {
@@ -124,10 +124,10 @@ namespace MainMenu.Shop
             EmptySpaceCheck();
             if (_emptySpace) return 1;
             if (_hookBase.Hook[_idItem].IsPremium && _economy.GoldCoin < item.Price) return 3;
-            if (_economy.Rubles < item.Price) return 2;
+            if (!_hookBase.Hook[_idItem].IsPremium && _economy.Rubles < item.Price) return 2;
 
             CycleBuyHook(_idItem);
-            if (_isPremium)
+            if (item.IsPremium)
                 _economy.AddGoldCoin(-1 * item.Price);
             else
                 _economy.AddRubles(-1 * item.Price);

@@ -130,13 +130,12 @@ namespace MainMenu.Shop
             EmptySpaceCheck();
 
             if (_emptySpace) return (int) KeyMessage.EmptySpace;
-            // The balance check uses the item's IsPremium, while the charge below uses the tab's
-            // flag.
+            // The balance check and the charge below both use the item's IsPremium.
             if (_kotBase.Kot[_idItem].IsPremium && _economy.GoldCoin < item.Price) return (int) KeyMessage.NotForTheGoldCoin;
             if (!_kotBase.Kot[_idItem].IsPremium && _economy.Rubles < item.Price) return (int) KeyMessage.NotForTheMoney;
             // The slot is written and saved before the price is taken from the wallet.
             CycleBuyKot(_idItem);
-            if (_isPremium) _economy.AddGoldCoin(-1 * item.Price);
+            if (item.IsPremium) _economy.AddGoldCoin(-1 * item.Price);
             else _economy.AddRubles(-1 * item.Price);
 
             return (int) KeyMessage.Action;

@@ -125,12 +125,12 @@ namespace MainMenu.Shop
             EmptySpaceCheck();
 
             if (_emptySpace) return (int) KeyMessage.EmptySpace;
-            // Affordability uses the lure's IsPremium; the deduction below uses the tab's flag.
+            // Affordability and the deduction below both use the lure's IsPremium.
             if (_lureBase.Lure[_idItem].IsPremium && _economy.GoldCoin < item.Price) return (int) KeyMessage.NotForTheGoldCoin;
             if (!_lureBase.Lure[_idItem].IsPremium && _economy.Rubles < item.Price) return (int) KeyMessage.NotForTheMoney;
             // The lure is saved into a slot before the price is taken off.
             CycleBuyLure(_idItem);
-            if (_isPremium) _economy.AddGoldCoin(-1 * item.Price);
+            if (item.IsPremium) _economy.AddGoldCoin(-1 * item.Price);
             else _economy.AddRubles(-1 * item.Price);
 
             return (int) KeyMessage.Action;

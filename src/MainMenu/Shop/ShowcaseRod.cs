@@ -152,12 +152,12 @@ namespace MainMenu.Shop
             EmptySpaceCheck();
 
             if (_emptySpace) return (int) KeyMessage.EmptySpace;
-            // Checks use the rod's IsPremium; the charge below follows the tab's flag.
+            // Checks and charge both follow the rod's IsPremium.
             if (_rodBase.Rod[_idItem].IsPremium && _economy.GoldCoin < item.Price) return (int) KeyMessage.NotForTheGoldCoin;
             if (!_rodBase.Rod[_idItem].IsPremium && _economy.Rubles < item.Price) return (int) KeyMessage.NotForTheMoney;
             // The rod is saved before payment is deducted.
             CycleBuyRod(_idItem);
-            if (_isPremium) _economy.AddGoldCoin(-1 * item.Price);
+            if (item.IsPremium) _economy.AddGoldCoin(-1 * item.Price);
             else _economy.AddRubles(-1 * item.Price);
 
             return (int) KeyMessage.Action;

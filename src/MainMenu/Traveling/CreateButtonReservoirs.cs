@@ -38,6 +38,7 @@ namespace MainMenu.Traveling
             newButton.transform.SetParent(Content.transform);
             newButton.transform.localScale = new Vector3(1, 1, 1);
             newButton.transform.localPosition = new Vector3(0, 0, 1);
+            newButton.transform.Find("Text").GetComponent<Text>().text = nameReservoir;
             
             // The id is captured per button, so each opens its own reservoir.
             newButton.GetComponent<Button>().onClick.AddListener(() =>
