@@ -45,7 +45,7 @@ namespace MainMenu
 
         public void SellСheap()
         {
-            StartCoroutine(Sell_Сheap());
+            StartCoroutine(Sell_Cheap());
         }
 
         public void SellOneType(int idFish)
@@ -98,7 +98,7 @@ namespace MainMenu
             CheckText[1].text = "Итого :" + _income + " руб.";
         }
 
-        private IEnumerator Sell_Сheap()
+        private IEnumerator Sell_Cheap()
         {
             _fishSave.Load();
             _economy.Load();

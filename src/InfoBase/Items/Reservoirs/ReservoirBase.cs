@@ -10,7 +10,7 @@ namespace InfoBase.Items.Reservoirs
         //Название места.
         private readonly string _namePlace;
         //Возможная глубина закидывания удочки в основании. 0 - воды по пояс.
-        private readonly float _сastinglength;
+        private readonly float _castinglength;
         //Высота основания. 0 - Центр.
         private readonly float _positionY;
         //Высота основания.
@@ -22,11 +22,11 @@ namespace InfoBase.Items.Reservoirs
         /// The fish array is stored by reference, and the Fishs getter returns that same array, so
         /// edits made through it change the catalogue.
         /// </summary>
-        public FishingPlace(int idPlace, string namePlace, float сastinglength, float positionY, float height, int[] fishs)
+        public FishingPlace(int idPlace, string namePlace, float castinglength, float positionY, float height, int[] fishs)
         {
             _idPlace = idPlace;
             _namePlace = namePlace;
-            _сastinglength = сastinglength;
+            _castinglength = castinglength;
             _fishs = fishs;
             _positionY = positionY;
             _height = height;
@@ -44,7 +44,7 @@ namespace InfoBase.Items.Reservoirs
 
         public float Castinglength
         {
-            get { return _сastinglength; }
+            get { return _castinglength; }
         }
 
         public float PositionY
@@ -88,8 +88,8 @@ namespace InfoBase.Items.Reservoirs
             AddPlaceInBase(9, "Глубокие воды", 0.5f, 0f, 321.2f, new[] { 19, 18, 12, 50, 52, 45, 44, 36, 25, 26, 21, 22, 23, 41, 47, 54, 2, 11, 4, 14, 58 });
         }
 
-        private void AddPlaceInBase(int idPlace, string namePlace, float сastinglength, float positionY, float height, int[] fishs)
-        { FishingPlace[idPlace] = new FishingPlace(idPlace, namePlace, сastinglength, positionY, height, fishs); }
+        private void AddPlaceInBase(int idPlace, string namePlace, float castinglength, float positionY, float height, int[] fishs)
+        { FishingPlace[idPlace] = new FishingPlace(idPlace, namePlace, castinglength, positionY, height, fishs); }
     }
     
     /// <summary>
