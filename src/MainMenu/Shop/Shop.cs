@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using Sound;
+using UI.MessageUI;
 
 namespace MainMenu.Shop
 {
@@ -136,25 +137,24 @@ namespace MainMenu.Shop
 
         public void BuyItem()
         {
-            // Cases 1 and 3–9 match the ShowcaseId values stored by the Show methods; there is no
-            // case for 2.
+            // Each case is the ShowcaseId stored by a Show method.
             switch (_idShowcase)
             {
-                case 1 : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseRod>().BuyItem());
+                case (int) ShowcaseId.Rod : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseRod>().BuyItem());
                     break;
-                case 3 : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseKot>().BuyItem());
+                case (int) ShowcaseId.Reel : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseKot>().BuyItem());
                     break;
-                case 4 : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseFishingLine>().BuyItem());
+                case (int) ShowcaseId.FishingLine : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseFishingLine>().BuyItem());
                     break;
-                case 5 : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseHook>().BuyItem());
+                case (int) ShowcaseId.Hook : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseHook>().BuyItem());
                     break;
-                case 6 : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseLure>().BuyItem());
+                case (int) ShowcaseId.Lure : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseLure>().BuyItem());
                     break;
-                case 7 : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseBait>().BuyItem());
+                case (int) ShowcaseId.Bait : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseBait>().BuyItem());
                     break;
-                case 8 : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseBasikItem>().BuyItem());
+                case (int) ShowcaseId.BasicItem : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseBasikItem>().BuyItem());
                     break;
-                case 9 : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseFood>().BuyItem());
+                case (int) ShowcaseId.Food : CheckConsequencesPurchase(gameObject.GetComponent<ShowcaseFood>().BuyItem());
                     break;
             }
         }
@@ -167,21 +167,21 @@ namespace MainMenu.Shop
         {
             switch (idAction)
             {
-                case 1 :
+                case (int) KeyMessage.EmptySpace :
                     AudioSource.GetComponent<AudioUi>().PlayClick_Error();
                     OpenErrorPanel("У вас не хватает места , осободите и повторите попытку");
                     break;
-                case 2 :
+                case (int) KeyMessage.NotForTheMoney :
                     AudioSource.GetComponent<AudioUi>().PlayClick_Error();
                     OpenErrorPanel(
                         "На балансе недостаточно средств (рублей)\nТы можешь заработать их выполнив квест, задание из банка или обменяв доллары.");
                     break;
-                case 3 :
+                case (int) KeyMessage.NotForTheGoldCoin :
                     AudioSource.GetComponent<AudioUi>().PlayClick_Error();
                     OpenErrorPanel(
                         "На балансе недостаточно $ \nТы можешь заработать их выполнив квест, задание из банка или получить другим путем.");
                     break;
-                case 5 :  
+                case (int) KeyMessage.Action :  
                     AudioSource.GetComponent<AudioUi>().PlayBuyItemVoice();
                     break;
             }

@@ -1,6 +1,7 @@
 using System.Collections;
 using InfoBase.Items.Bait;
 using Sound;
+using UI.MessageUI;
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
@@ -124,8 +125,8 @@ namespace MainMenu.Shop
             _prefBait.Load();
             var bait = _baitBase.Bait[_idItem];
 
-            if (_baitBase.Bait[_idItem].IsPremium && _economy.GoldCoin < bait.Price) return 3;
-            if (!_baitBase.Bait[_idItem].IsPremium && _economy.Rubles < bait.Price) return 2;
+            if (_baitBase.Bait[_idItem].IsPremium && _economy.GoldCoin < bait.Price) return (int) KeyMessage.NotForTheGoldCoin;
+            if (!_baitBase.Bait[_idItem].IsPremium && _economy.Rubles < bait.Price) return (int) KeyMessage.NotForTheMoney;
 
             // Stores the bait's own Count for this id through SetCountBait before money is
             // deducted.
@@ -136,7 +137,7 @@ namespace MainMenu.Shop
                 _economy.AddRubles(-1 * bait.Price);
             // Only the bait record is saved here.
             _prefBait.Save();
-            return 5;
+            return (int) KeyMessage.Action;
         }
 
         public void StopLoadButton()

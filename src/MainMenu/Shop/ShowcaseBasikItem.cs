@@ -1,6 +1,7 @@
 using System.Collections;
 using InfoBase.Items.BasicItems;
 using Sound;
+using UI.MessageUI;
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
@@ -122,8 +123,8 @@ namespace MainMenu.Shop
             var item = _bItemBase.Item[_idItem];
             if (_prefItems.BasicItem[_idItem])
                 return 6;
-            if (_bItemBase.Item[_idItem].IsPremium && _economy.GoldCoin < item.Price) return 3;
-            if (!_bItemBase.Item[_idItem].IsPremium && _economy.Rubles < item.Price) return 2;
+            if (_bItemBase.Item[_idItem].IsPremium && _economy.GoldCoin < item.Price) return (int) KeyMessage.NotForTheGoldCoin;
+            if (!_bItemBase.Item[_idItem].IsPremium && _economy.Rubles < item.Price) return (int) KeyMessage.NotForTheMoney;
 
             // The ownership flag is set and saved before the price is deducted.
             CycleBuyKot(_idItem);
@@ -131,7 +132,7 @@ namespace MainMenu.Shop
                 _economy.AddGoldCoin(-1 * item.Price);
             else
                 _economy.AddRubles(-1 * item.Price);
-            return 5;
+            return (int) KeyMessage.Action;
         }
 
         /// <summary>

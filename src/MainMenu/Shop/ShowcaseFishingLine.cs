@@ -1,6 +1,7 @@
 using System.Collections;
 using InfoBase.Items.FishingLine;
 using Sound;
+using UI.MessageUI;
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
@@ -128,9 +129,9 @@ namespace MainMenu.Shop
             var item = _fishingLineBase.FishingLine[_idItem];
 
             EmptySpaceCheck();
-            if (_emptySpace) return 1;
-            if (_fishingLineBase.FishingLine[_idItem].IsPremium && _economy.GoldCoin < item.Price) return 3;
-            if (!_fishingLineBase.FishingLine[_idItem].IsPremium && _economy.Rubles < item.Price) return 2;
+            if (_emptySpace) return (int) KeyMessage.EmptySpace;
+            if (_fishingLineBase.FishingLine[_idItem].IsPremium && _economy.GoldCoin < item.Price) return (int) KeyMessage.NotForTheGoldCoin;
+            if (!_fishingLineBase.FishingLine[_idItem].IsPremium && _economy.Rubles < item.Price) return (int) KeyMessage.NotForTheMoney;
 
             CycleBuyFishingLine(_idItem);
 
@@ -138,7 +139,7 @@ namespace MainMenu.Shop
                 _economy.AddGoldCoin(-1 * item.Price);
             else
                 _economy.AddRubles(-1 * item.Price);
-            return 5;
+            return (int) KeyMessage.Action;
         }
 
         /// <summary>

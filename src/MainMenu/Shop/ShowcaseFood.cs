@@ -2,6 +2,7 @@ using System.Collections;
 using InfoBase.Items.Food;
 using Items;
 using Sound;
+using UI.MessageUI;
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
@@ -140,9 +141,9 @@ namespace MainMenu.Shop
             var item = _foodBase.Food[_idItem];
 
             EmptySpaceCheck();
-            if (_emptySpace) return 1;
-            if (_isPremium && _economy.GoldCoin < item.Price) return 3;
-            if (!_isPremium && _economy.Rubles < item.Price) return 2;
+            if (_emptySpace) return (int) KeyMessage.EmptySpace;
+            if (_isPremium && _economy.GoldCoin < item.Price) return (int) KeyMessage.NotForTheGoldCoin;
+            if (!_isPremium && _economy.Rubles < item.Price) return (int) KeyMessage.NotForTheMoney;
 
             CycleBuyItem(_idItem);
 
@@ -150,7 +151,7 @@ namespace MainMenu.Shop
                 _economy.AddGoldCoin(-1 * item.Price);
             else
                 _economy.AddRubles(-1 * item.Price);
-            return 5;
+            return (int) KeyMessage.Action;
         }
 
         /// <summary>

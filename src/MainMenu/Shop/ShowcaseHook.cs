@@ -1,6 +1,7 @@
 using System.Collections;
 using InfoBase.Items.Hook;
 using Sound;
+using UI.MessageUI;
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
@@ -122,16 +123,16 @@ namespace MainMenu.Shop
             var item = _hookBase.Hook[_idItem];
 
             EmptySpaceCheck();
-            if (_emptySpace) return 1;
-            if (_hookBase.Hook[_idItem].IsPremium && _economy.GoldCoin < item.Price) return 3;
-            if (!_hookBase.Hook[_idItem].IsPremium && _economy.Rubles < item.Price) return 2;
+            if (_emptySpace) return (int) KeyMessage.EmptySpace;
+            if (_hookBase.Hook[_idItem].IsPremium && _economy.GoldCoin < item.Price) return (int) KeyMessage.NotForTheGoldCoin;
+            if (!_hookBase.Hook[_idItem].IsPremium && _economy.Rubles < item.Price) return (int) KeyMessage.NotForTheMoney;
 
             CycleBuyHook(_idItem);
             if (item.IsPremium)
                 _economy.AddGoldCoin(-1 * item.Price);
             else
                 _economy.AddRubles(-1 * item.Price);
-            return 5;
+            return (int) KeyMessage.Action;
         }
 
         /// <summary>
