@@ -75,10 +75,10 @@ namespace Fish
                 var finishmass = CheackGoodLuck() ? Random.Range(fish.Mass[1], fish.Mass[2]) : Random.Range(fish.Mass[0], fish.Mass[1]); //получить вес рыбы
 
                 //если рыба попала в укороченый вырез
-                bool xa = finishmass > fish.Mass[1];
+                bool isCounting = finishmass > fish.Mass[1];
 
                 // Value is mass times price, e.g. 100 times 10 gives 1000.
-                _fish = new CaughtFish(fish.Id, xa, fish.Name, finishmass * fish.Price, finishmass, fish.Mass[1], fish.AmountResistance);//отдача изловленной рыбы
+                _fish = new CaughtFish(fish.Id, isCounting, fish.Name, finishmass * fish.Price, finishmass, fish.Mass[1], fish.AmountResistance);//отдача изловленной рыбы
                 _second = _fishArray[_idFish].SecondsBiting; //получить время следующей поклёвки
                 Debug.Log(_fishArray[_idFish].Name);
             }
@@ -100,17 +100,15 @@ namespace Fish
             _idFish = Random.Range(0, _countFish);
 
             //если надена исскуственая блесна
-            bool array = _fishArray.Length == 0 ? false : true;
-
             // Unlike the bait path, the count check here avoids treating fish id 0 as empty.
-            if (array && _countFish > 0 && _fishArray[0].Id != -1)
+            if (_fishArray.Length > 0 && _countFish > 0 && _fishArray[0].Id != -1)
             {
                 var fish = _fishArray[_idFish];
                 var finishmass = CheackGoodLuck() ? Random.Range(fish.Mass[1], fish.Mass[2]) : Random.Range(fish.Mass[0], fish.Mass[1]); //получить вес рыбы
                 //если рыба попала в укороченый вырез
-                bool xa = finishmass > fish.Mass[1];
+                bool isCounting = finishmass > fish.Mass[1];
 
-                 _fish = new CaughtFish(fish.Id, xa, fish.Name, finishmass * fish.Price, finishmass, fish.Mass[1], fish.AmountResistance); //отдача изловленной рыбы
+                 _fish = new CaughtFish(fish.Id, isCounting, fish.Name, finishmass * fish.Price, finishmass, fish.Mass[1], fish.AmountResistance); //отдача изловленной рыбы
                  _second = _fishArray[_idFish].SecondsBiting; //получить время следующей поклёвки
             }
             else if (string.IsNullOrEmpty(_fish.Name))

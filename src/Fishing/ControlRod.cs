@@ -54,8 +54,8 @@ namespace Fishing
         public float _kotMovement;
         public float _kotVoltage;
         /// <summary>
-        /// Set only by the Podsek button and cleared at each new cast; FishBite and Cykle2 poll it
-        /// to decide whether the strike landed in time.
+        /// Set only by the Podsek button and cleared at each new cast; FishBite and StrikeWindow poll
+        /// it to decide whether the strike landed in time.
         /// </summary>
         private static bool _isPodsek = false;
         /// <summary>
@@ -175,8 +175,8 @@ namespace Fishing
         /// </summary>
         private void SetError(string text)
         {
-            GameObject pup = ErrorPanel.transform.Find("Text").gameObject;
-            pup.GetComponent<Text>().text = text;
+            GameObject textGameObject = ErrorPanel.transform.Find("Text").gameObject;
+            textGameObject.GetComponent<Text>().text = text;
             ErrorPanel.SetActive(true);
         }
 
@@ -336,7 +336,7 @@ namespace Fishing
         {
             BtmPodsak.SetActive(true);
             // Runs TwitchingCount + 1 times and alternates the float sprite. After the last
-            // twitch, Cykle2 opens the strike window.
+            // twitch, StrikeWindow opens the strike window.
             for (int i = 0; i <= _rodInfo.TwitchingCount; i++)
             {
                 if (_isPodsek)
@@ -365,7 +365,7 @@ namespace Fishing
 
                 if (i == _rodInfo.TwitchingCount)
                 {
-                    StartCoroutine(Cykle2());
+                    StartCoroutine(StrikeWindow());
                 }
             }
         }
@@ -373,7 +373,7 @@ namespace Fishing
         /// <summary>
         /// Если на поплавок клюнула рыба , мигает поплавок
         /// </summary>
-        private IEnumerator Cykle2()
+        private IEnumerator StrikeWindow()
         {
             // The strike window lasts 30 to 79 ticks of 0.1 s, which is about 3 to 8 seconds.
             int time = Random.Range(30, 80);
@@ -417,17 +417,15 @@ namespace Fishing
             // The lure gets a bite on even rolls of 1 to 9, which is about 4 in 9 casts. The bite
             // happens only when the float's y, rounded to 0.01, equals a random depth between
             // -2.49 and _face.
-            bool boolean = false;
-            int count = Random.Range(1, 10);
-            boolean = count % 2 == 0 ? true : false;
-            double deth = Math.Round((double) Random.Range(-2.49f, _face), 2);
+            bool isBiting = Random.Range(1, 10) % 2 == 0;
+            double biteDepth = Math.Round(Random.Range(-2.49f, _face), 2);
             BtmSpinProvod.SetActive(true);
             // The loop gives 1500 polls at 0.01 s, roughly 15 s or more of retrieve. If the float
             // never passes the bite depth, no fish is hooked.
             for (int i = 0; i < 1500; i++)
             {
-                double randomValue = Math.Round((double) Pop[0].transform.position.y, 2);
-                if (boolean && randomValue == deth)
+                double popDepth = Math.Round(Pop[0].transform.position.y, 2);
+                if (isBiting && popDepth == biteDepth)
                 {
                     _useCoilSpoon = false;
                     BtmSpinProvod.SetActive(false);
@@ -443,7 +441,7 @@ namespace Fishing
                     Handheld.Vibrate();
                     RodPower.value = 0;
                     _useCoil = _useRod = _isPodsek = false;
-                    boolean = false;
+                    isBiting = false;
                     AudioSource.GetComponent<VoiceRod>().PlayRingSpoon();
                     StartCoroutine(UpRodOne());
                     FishMovement();
@@ -796,15 +794,15 @@ namespace Fishing
         {
             // Integer arithmetic only if Mass is an integer type; a MaxMass of 0 after DeleteRod
             // would divide by zero.
-            var mass = _fish.GetCaughtFish().Mass * 100 / _rodInfo.MaxMass;
-            var metrMass = _fish.GetCaughtFish().Mass * 100 / _rodInfo.MaxMassFishingLine;
-            var KotDamage = 4 * metrMass * _rodInfo.Kot / 100;
-            var rodDamage = 6 * mass / 100;
+            var rodLoad = _fish.GetCaughtFish().Mass * 100 / _rodInfo.MaxMass;
+            var lineLoad = _fish.GetCaughtFish().Mass * 100 / _rodInfo.MaxMassFishingLine;
+            var kotDamage = 4 * lineLoad * _rodInfo.Kot / 100;
+            var rodDamage = 6 * rodLoad / 100;
             _fishMovemen = Mathf.Clamp(4.5f * _fish.GetCaughtFish().AmountResistance / 5000, 2, 4.5f);
             _rodMovement = Mathf.Clamp(2 - rodDamage, 0.5f, 2);
-            _rodVoltage = Mathf.Clamp(100 * mass / 125, 0, 90);
-            _kotMovement = Mathf.Clamp(2 - KotDamage, 0.5f, 2);
-            _kotVoltage = Mathf.Clamp(100 * metrMass / 125, 0, 90);
+            _rodVoltage = Mathf.Clamp(100 * rodLoad / 125, 0, 90);
+            _kotMovement = Mathf.Clamp(2 - kotDamage, 0.5f, 2);
+            _kotVoltage = Mathf.Clamp(100 * lineLoad / 125, 0, 90);
             if (_rodMovement < 0)
                 _rodMovement = _rodMovement * -1;
         }
@@ -882,12 +880,12 @@ namespace Fishing
         {
             // The fish mass as a percentage of the rod limit picks animation set 1, 2 or 3. A
             // value of exactly 40 or 100 picks none.
-            var itog = _fish.GetCaughtFish().Mass * 100 / _rodInfo.MaxMass;
-            if (itog < 40)
+            var rodLoad = _fish.GetCaughtFish().Mass * 100 / _rodInfo.MaxMass;
+            if (rodLoad < 40)
                 SetImageRod(1, count);
-            if (itog > 40 && itog < 100)
+            if (rodLoad > 40 && rodLoad < 100)
                 SetImageRod(2, count);
-            if (itog > 100)
+            if (rodLoad > 100)
                 SetImageRod(3, count);
         }
 

@@ -11,8 +11,8 @@ namespace FishingCase
         void StartInitializeItem();
         IEnumerator InitializeItem();
         void SetItemOnRod();
-        void CreateButtonItem(int id, bool boolean);
-        void SetInfoItem(int id, bool boolean);
+        void CreateButtonItem(int id, bool isHook);
+        void SetInfoItem(int id, bool isHook);
         void SetActivRod(int value);
         IEnumerator ClearObjPanel(GameObject parent);
         void RemoveItem();

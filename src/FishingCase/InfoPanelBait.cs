@@ -43,21 +43,20 @@ namespace FishingCase
             StartCoroutine(ClearObjPanel(ListContent));
             _getBait.Load();
             _baitBase.LoadBase();
-            var countItem = 0;
+            var idFirstItem = 0;
             
             // Only baits with a count above zero get a button.
             for (var i = 0; i < _getBait.Bait.Length; i++)
             {
                 if(_getBait.Bait[i].CountBait <= 0) continue;
                 CreateButtonItem(i,false);
-                if (countItem == 0)
+                if (idFirstItem == 0)
                 {
-                    // countItem holds the index of the first bait in stock, not a count; index 0
-                    // cannot be kept because 0 also means nothing found yet.
-                    countItem = i;
+                    // Index 0 cannot be kept, because 0 also means nothing found yet.
+                    idFirstItem = i;
                 }
             }
-            SetInfoItem(countItem,true);
+            SetInfoItem(idFirstItem,true);
             yield return new WaitForSeconds(1f);
         }
         
@@ -75,7 +74,7 @@ namespace FishingCase
             _getRod.Save();
         }
         
-        public void CreateButtonItem(int id, bool boolaen)
+        public void CreateButtonItem(int id, bool isHook)
         {
             Debug.Log("Button"+id);
             var button = Instantiate(ButtonPref);
@@ -93,7 +92,7 @@ namespace FishingCase
                 _baitBase.Bait[_getBait.Bait[id].Id].Name;
         }
 
-        public void SetInfoItem(int id, bool boolaen)
+        public void SetInfoItem(int id, bool isHook)
         {
             _activItemId = id;
             var baitPref = _getBait.Bait[id];

@@ -106,7 +106,7 @@ namespace FishingCase
                 SetError("Вы пытаетесь установить пустоту.\nВыберите предмет для установки и повторите действие.");
             }
         }
-        public void CreateButtonItem(int id, bool boolean)
+        public void CreateButtonItem(int id, bool isHook)
         {
             var butPrefObj = Instantiate(ButtonPref);
             butPrefObj.transform.SetParent(ListContent.transform);
@@ -122,7 +122,7 @@ namespace FishingCase
             // The stored Id indexes the line base directly, so Id must stay inside the base array.
             txtObj.GetComponent<Text>().text = _fishingLineBase.FishingLine[_prefFishingLine.FishingLine[id].Id].Name;
         }
-        public void SetInfoItem(int id, bool boolaen)
+        public void SetInfoItem(int id, bool isHook)
         {
             _activItemId = id;
             var flItem = _prefFishingLine.FishingLine[id];

@@ -81,11 +81,11 @@ namespace FishingCase
 
                 // A hook Id is read even when a lure is selected, so the selected slot index must
                 // also be in range for the hook array.
-                bool tempOne = _hookBase.Hook[_prefHook.Hook[_activItemId].Id].IsFider;
+                bool isFeeder = _hookBase.Hook[_prefHook.Hook[_activItemId].Id].IsFider;
 
                 // Rod type checks. Type 2 takes only non-feeder hooks. Type 1 refuses non-feeder
                 // hooks but takes lures and feeder hooks.
-                if (_prefRod.Rod[_activRod].Type == 2 && _isHook == true && tempOne == true)
+                if (_prefRod.Rod[_activRod].Type == 2 && _isHook == true && isFeeder == true)
                 {
                     SetError(1);
                     return;
@@ -95,7 +95,7 @@ namespace FishingCase
                     SetError(2);
                     return;
                 }
-                else if (_prefRod.Rod[_activRod].Type == 1 && tempOne == false && _isHook == true)
+                else if (_prefRod.Rod[_activRod].Type == 1 && isFeeder == false && _isHook == true)
                 {
                     SetError(3);
                     return;
@@ -103,7 +103,7 @@ namespace FishingCase
 
                 // Lures are encoded by adding 1000. Lure Id 7 (or 1007, as it comes back from a rod)
                 // is stored on the rod as 1007, while hook Id 7 stays 7.
-                int temppp = (_isHook) == true ? _prefHook.Hook[_activItemId].Id : _prefLure.Lure[_activItemId].Id % 1000 + 1000;
+                int newHook = (_isHook) == true ? _prefHook.Hook[_activItemId].Id : _prefLure.Lure[_activItemId].Id % 1000 + 1000;
 
                 if (_isHook)
                 {
@@ -113,22 +113,22 @@ namespace FishingCase
                 {
                     _prefLure.Lure[_activItemId].Id = 0;//Убираем предмет из инвентаря
                 }
-                Debug.Log("Id " + temppp);
+                Debug.Log("Id " + newHook);
 
-                var kek = _prefRod.Rod[_activRod].Hook; //Получаем назначеное значения крючка
-                _prefRod.Rod[_activRod].Hook = temppp;//Устанавливаем на удочку предмет
+                var oldHook = _prefRod.Rod[_activRod].Hook; //Получаем назначеное значения крючка
+                _prefRod.Rod[_activRod].Hook = newHook;//Устанавливаем на удочку предмет
 
                 // Values below 999 decode as hooks and the rest as lures. An empty rod (0)
                 // therefore puts a zero Id into a free hook slot, which leaves it empty.
-                if (kek < 999)//Предыдущий предмет устаовленный на приманку, находим пустое ячейку и заносим туда старый предмет Hook
+                if (oldHook < 999)//Предыдущий предмет устаовленный на приманку, находим пустое ячейку и заносим туда старый предмет Hook
                 {
-                    CyckleSetHook(kek);
+                    CycleSetHook(oldHook);
                 }
                 else//Предыдущий предмет устаовленный на приманку, находим пустое ячейку и заносим туда старый предмет Lure
                 {
                     // The encoded value goes back into the lure slot unchanged, so it keeps its
                     // +1000 offset there.
-                    CyckleSetLure(kek);
+                    CycleSetLure(oldHook);
                 }
 
                 // All three stores are saved at the end; the inventory slot was cleared above
@@ -150,29 +150,29 @@ namespace FishingCase
         /// Puts the Id into the first empty hook slot. With no free slot the Id is dropped
         /// silently.
         /// </summary>
-        private void CyckleSetHook(int idRod)
+        private void CycleSetHook(int idHook)
         {
 
             for (int i = 0; i < _prefHook.Hook.Length; i++)
             {
                 if (_prefHook.Hook[i].Id == 0)
                 {
-                    _prefHook.Hook[i].Id = idRod;
+                    _prefHook.Hook[i].Id = idHook;
                     break;
                 }
             }
 
         }
         /// <summary>
-        /// Same as CyckleSetHook but for lures; a full lure inventory drops the item.
+        /// Same as CycleSetHook but for lures; a full lure inventory drops the item.
         /// </summary>
-        private void CyckleSetLure(int idRod)
+        private void CycleSetLure(int idLure)
         {
             for (int i = 0; i < _prefLure.Lure.Length; i++)
             {
                 if (_prefLure.Lure[i].Id == 0)
                 {
-                    _prefLure.Lure[i].Id = idRod;
+                    _prefLure.Lure[i].Id = idLure;
                     break;
                 }
             }
@@ -194,19 +194,19 @@ namespace FishingCase
             var tempName = (isHook) ? _hookBase.Hook[_prefHook.Hook[id].Id].Name : _lureBase.GetNameSpriteLure(_prefLure.Lure[id].Id);
             txtObj.GetComponent<Text>().text = tempName;
         }
-        public void SetInfoItem(int id, bool boolean)
+        public void SetInfoItem(int id, bool isHook)
         {
             _hookBase.LoadBase();
             _activItemId = id;
-            _isHook = boolean;
-            var hootItem = _prefHook.Hook[id];
+            _isHook = isHook;
+            var hookItem = _prefHook.Hook[id];
             var imageObj = PanelList.transform.Find("Image_Hook").gameObject;
             var nameObj = PanelList.transform.Find("Name").gameObject;
 
-            if (boolean)
+            if (isHook)
             {
-                imageObj.GetComponent<Image>().sprite = SpriteAtlas[0].GetSprite(AtlasSpriteName + hootItem.Id);
-                nameObj.GetComponent<Text>().text = _hookBase.Hook[hootItem.Id].Name;
+                imageObj.GetComponent<Image>().sprite = SpriteAtlas[0].GetSprite(AtlasSpriteName + hookItem.Id);
+                nameObj.GetComponent<Text>().text = _hookBase.Hook[hookItem.Id].Name;
                 return;
             }
 

@@ -92,7 +92,7 @@ namespace FishingCase
                 SetError("Вы пытаетесь установить пустоту.\nВыберите предмет для установки и повторите действие.");
             }
         }
-        public void CreateButtonItem(int id, bool boolean)
+        public void CreateButtonItem(int id, bool isHook)
         {
             var butPrefObj = Instantiate(ButtonPref);
             butPrefObj.transform.SetParent(ListContent.transform);
@@ -107,7 +107,7 @@ namespace FishingCase
             txtObj.GetComponent<Text>().text = _kotBase.Kot[_prefKot.Kot[id].Id].Name
                 + " | " + _kotBase.Kot[_prefKot.Kot[id].Id].Efficacy * 100f + " %";
         }
-        public void SetInfoItem(int id, bool boolaen)
+        public void SetInfoItem(int id, bool isHook)
         {
             _activItemId = id;
             var kotItem = _prefKot.Kot[id];
