@@ -11,14 +11,14 @@ namespace PlefsFishingItem
     /// </summary>
     public class PrefFishingLine : IPrefItemSave
     {
-        private const int CountKot = 100;
-        public Struct.FishingLine[] FishingLine = new Struct.FishingLine[CountKot];
+        private const int CountFishingLine = 100;
+        public Struct.FishingLine[] FishingLine = new Struct.FishingLine[CountFishingLine];
         
         private SaveFishingLine _saveFishingLine = new SaveFishingLine();
 
         private class SaveFishingLine
         {
-            public Struct.FishingLine[] FishingLine = new Struct.FishingLine[CountKot];
+            public Struct.FishingLine[] FishingLine = new Struct.FishingLine[CountFishingLine];
         }
         public void Save()
         {
@@ -36,7 +36,7 @@ namespace PlefsFishingItem
         {
             // Slot 0 gets the starting line. All other slots are set to all-zero entries, which
             // mark them as empty.
-            _saveFishingLine.FishingLine[0] = new Struct.FishingLine(1, 1, CountKot);
+            _saveFishingLine.FishingLine[0] = new Struct.FishingLine(1, 1, 100);
             for (var i = 1; i < FishingLine.Length; i++)
             {
                 _saveFishingLine.FishingLine[i] = new Struct.FishingLine(0, 0, 0);

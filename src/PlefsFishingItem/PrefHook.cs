@@ -10,14 +10,14 @@ namespace PlefsFishingItem
     /// </summary>
     public class PrefHook : IPrefItemSave
     {
-        private const int CountKot = 100;
-        public Struct.Hook[] Hook = new Struct.Hook[CountKot];
+        private const int CountHook = 100;
+        public Struct.Hook[] Hook = new Struct.Hook[CountHook];
         
         private SaveHook _saveHook = new SaveHook();
         
         private class SaveHook
         {
-            public Struct.Hook[] Hook = new Struct.Hook[CountKot];
+            public Struct.Hook[] Hook = new Struct.Hook[CountHook];
         }
         
         public void Save()

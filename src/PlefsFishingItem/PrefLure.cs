@@ -12,14 +12,14 @@ namespace PlefsFishingItem
     /// </summary>
     public class PrefLure : IPrefItemSave
     {
-        private const int CountKot = 100;
-        public Struct.Lure[] Lure = new Struct.Lure[CountKot];
+        private const int CountLure = 100;
+        public Struct.Lure[] Lure = new Struct.Lure[CountLure];
         
         private SaveLure _saveLure = new SaveLure();
 
         private class SaveLure
         {
-            public Struct.Lure[] Lure = new Struct.Lure[CountKot];
+            public Struct.Lure[] Lure = new Struct.Lure[CountLure];
         }
         
         public void Save()

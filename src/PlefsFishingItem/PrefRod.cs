@@ -12,14 +12,14 @@ namespace PlefsFishingItem
     /// </summary>
     public class PrefRod : IPrefItemSave
     {
-        private const int CountKot = 100;
-        public Struct.Rod[] Rod = new Struct.Rod[CountKot];
+        private const int CountRod = 100;
+        public Struct.Rod[] Rod = new Struct.Rod[CountRod];
         
         private SaveRod _saveRod = new SaveRod();
 
         private class SaveRod
         {
-            public Struct.Rod[] Rod = new Struct.Rod[CountKot];
+            public Struct.Rod[] Rod = new Struct.Rod[CountRod];
         }
         public void Save()
         {
