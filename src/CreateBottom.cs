@@ -29,12 +29,12 @@ public class CreateBottom : MonoBehaviour
     /// </summary>
     private static int _sMinBottom;
     //Сonst line width,length
-    private static float _coutStolp;
+    private static float _countRows;
     /// <summary>
     /// These counts are fractional; the loops below compare ints against them, so a partial row or
     /// column still gets a block.
     /// </summary>
-    private static float _coutYa4Ki;
+    private static float _countColumns;
     //Множитель случайного разброса глубины
     [Range(1, 10)]
     public int Filter;
@@ -61,15 +61,15 @@ public class CreateBottom : MonoBehaviour
         _parentWidth = gameObject.GetComponent<RectTransform>().sizeDelta.x;
         Debug.Log($"{_parentHeight} ^ {_parentWidth}");
         //колличество строк и линий дна
-        _coutStolp = _parentHeight / 30; //строки
+        _countRows = _parentHeight / 30; //строки
         // Cell size is 30 units high and 76 wide, e.g. a 300x760 panel gives 10 rows and 10
         // columns.
-        _coutYa4Ki = _parentWidth / 76; //линии
+        _countColumns = _parentWidth / 76; //линии
         //Значения MaxBottom и MinBottom для const
         _sMaxBottom = MaxBottom;
         _sMinBottom = MinBottom;
         //Дипозон дна на одну строку 
-        _dole = (_sMaxBottom - _sMinBottom) / _coutStolp;
+        _dole = (_sMaxBottom - _sMinBottom) / _countRows;
     }
     //Установка обьекта на экран и радомное значения глубины на определённом месте
     public void InstantiateBottom()
@@ -84,43 +84,43 @@ public class CreateBottom : MonoBehaviour
         SetHeightWidth();
         Dno(IdPlace); //Максимальная глубина в заданной точке 
 
-        for (int i = 0; i < _coutStolp; i++)
+        for (int i = 0; i < _countRows; i++)
         {
-            for (int j = 0; j < _coutYa4Ki; j++)
+            for (int j = 0; j < _countColumns; j++)
             {
-                CreateCybe(i, j);
+                CreateCell(i, j);
             }
         }
     }
     //задаёт параметры и рандомного дна в каждом блоке
-    private void CreateCybe(int id, int count)
+    private void CreateCell(int row, int column)
     {
         _dno = 0;
         // Recomputes the panel size on every cell because the two fields below are overwritten
         // with this cell's position.
         SetHeightWidth();
         //Получение сентра обьекта Panel
-        _parentHeight = (_parentHeight / 2) - 30 * id;
+        _parentHeight = (_parentHeight / 2) - 30 * row;
         // Column spacing here is 70 while the column count uses 76, so blocks overlap slightly
         // less than the panel width.
-        _parentWidth = (_parentWidth / 2) - 70 * count;
+        _parentWidth = (_parentWidth / 2) - 70 * column;
 
-        var boton = Instantiate(BottomGameObject); //Создание блока
+        var cell = Instantiate(BottomGameObject); //Создание блока
         //Выставление свойств обьекта
-        boton.transform.SetParent(gameObject.transform);
-        boton.transform.localScale = new Vector3(1, 1, 1);
-        boton.transform.localPosition = new Vector3(_parentWidth, _parentHeight, 0);
+        cell.transform.SetParent(gameObject.transform);
+        cell.transform.localScale = new Vector3(1, 1, 1);
+        cell.transform.localPosition = new Vector3(_parentWidth, _parentHeight, 0);
         //Рандомное распределение глубины
-        if (_sMaxBottom - (_dole * id) > MinBottom)
+        if (_sMaxBottom - (_dole * row) > MinBottom)
         {
             //Сужение бопазона дна
-            _dno = Convert.ToInt16(_sMaxBottom - (_dole * id) - Random.Range(0, _dole * Filter));
+            _dno = Convert.ToInt16(_sMaxBottom - (_dole * row) - Random.Range(0, _dole * Filter));
         }
         else
         {
             //Добавление к бопозону дна 
             _dno = _dno < _sMinBottom
-                ? Convert.ToInt16(_sMaxBottom + _dole * id /4  - Random.Range(0, _dole * Filter))
+                ? Convert.ToInt16(_sMaxBottom + _dole * row /4  - Random.Range(0, _dole * Filter))
                 : Convert.ToInt16(_sMaxBottom - _dole - Random.Range(0, _dole * Filter));
         }
         //Если дно меньше минимального бопазона 
@@ -130,22 +130,22 @@ public class CreateBottom : MonoBehaviour
             _dno += Convert.ToInt16(Random.Range(0, _dole * Filter));
         }
         //запись в Text обьекта
-        boton.GetComponent<Text>().text = _dno.ToString();
+        cell.GetComponent<Text>().text = _dno.ToString();
     }
     //Получение наибольшей глбины(отладка)
     private void Dno(int idPlace)
     {
-        var lacesBase = new InfoBase.Items.Reservoirs.PlacesBase();
+        var placesBase = new InfoBase.Items.Reservoirs.PlacesBase();
         var fishBase = new FishBase();
 
-        lacesBase.LoadBase();
+        placesBase.LoadBase();
         fishBase.LoadBase();
 
         var dno = 0;
         string fishname = string.Empty;
 
         // Throws if idPlace is outside the places table.
-        int[] placefishs = lacesBase.FishingPlace[idPlace].Fishs;
+        int[] placefishs = placesBase.FishingPlace[idPlace].Fishs;
         //перебор рыб в определённом месте 
         foreach (int t in placefishs)
         {
