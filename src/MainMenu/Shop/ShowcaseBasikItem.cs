@@ -127,7 +127,7 @@ namespace MainMenu.Shop
             if (!_bItemBase.Item[_idItem].IsPremium && _economy.Rubles < item.Price) return (int) KeyMessage.NotForTheMoney;
 
             // The ownership flag is set and saved before the price is deducted.
-            CycleBuyKot(_idItem);
+            CycleBuyItem(_idItem);
             if (item.IsPremium)
                 _economy.AddGoldCoin(-1 * item.Price);
             else
@@ -138,7 +138,7 @@ namespace MainMenu.Shop
         /// <summary>
         /// Marks the item as owned and saves the flags right away.
         /// </summary>
-        private void CycleBuyKot(int id)
+        private void CycleBuyItem(int id)
         {
             Debug.Log(id);
             _prefItems.BasicItem[id] = true;

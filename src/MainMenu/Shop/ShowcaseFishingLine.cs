@@ -158,16 +158,16 @@ namespace MainMenu.Shop
 
         /// <summary>
         /// Writes the purchase into the first slot with Id 0 and saves at once; if none is found
-        /// nothing is stored. sizeSize equals i in every pass, so its break never fires before the
+        /// nothing is stored. iCheck equals i in every pass, so its break never fires before the
         /// loop ends.
         /// </summary>
         private void CycleBuyFishingLine(int id)
         {
             var size = _fishingLineBase.FishingLine.Length;
-            var sizeSize = 0;
+            var iCheck = 0;
             for (var i = 0; i < size; i++)
             {
-                if (sizeSize == size) break;
+                if (iCheck == size) break;
                 if (_prefFishingLine.FishingLine[i].Id == 0)
                 {
                     // The slot keeps the shop index, the line's Id and its length.
@@ -178,7 +178,7 @@ namespace MainMenu.Shop
                     break;
                 }
 
-                sizeSize++;
+                iCheck++;
             }
         }
 

@@ -173,11 +173,11 @@ namespace MainMenu.Shop
         private void CycleBuyItem(int id)
         {
             var size = _prefItems.Item.Length;
-            var sizeSize = 0;
+            var iCheck = 0;
             var food = _foodBase.Food[id];
             for (var i = 0; i < size; i++)
             {
-                if (sizeSize == size) break;
+                if (iCheck == size) break;
                 if (_prefItems.Item[i].Id == 0)
                 {
                     _prefItems.Item[i] = new Item(1, food.Id);
@@ -185,7 +185,7 @@ namespace MainMenu.Shop
                     break;
                 }
 
-                sizeSize++;
+                iCheck++;
             }
         }
 

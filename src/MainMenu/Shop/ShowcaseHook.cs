@@ -156,10 +156,10 @@ namespace MainMenu.Shop
         private void CycleBuyHook(int id)
         {
             var size = _hookBase.Hook.Length;
-            var sizeSize = 0;
+            var iCheck = 0;
             for (var i = 0; i < size; i++)
             {
-                if (sizeSize == size) break;
+                if (iCheck == size) break;
                 if (_prefHook.Hook[i].Id == 0)
                 {
                     _prefHook.Hook[i] = new Struct.Hook(id);
@@ -167,7 +167,7 @@ namespace MainMenu.Shop
                     break;
                 }
 
-                sizeSize++;
+                iCheck++;
             }
         }
 
