@@ -212,9 +212,9 @@ namespace Fishing
             _isOpenRod = true;
             _isPodsek = false;
             _rodInfo = info;
-            // The reel's Efficacy replaces the Kot value passed in with info. It later speeds up
+            // The reel's Efficacy replaces the KotEfficacy passed in with info. It later speeds up
             // reeling and scales reel damage.
-            _rodInfo.Kot = _kotBase.Kot[idKot].Efficacy;
+            _rodInfo.KotEfficacy = _kotBase.Kot[idKot].Efficacy;
             _activRod = activRod;
             SetInfoBaitTopPanel();
             BtmDelRod.SetActive(true);
@@ -628,7 +628,7 @@ namespace Fishing
             while (_useCoil)
             {
                 LineTension.value += _kotVoltage;
-                Pop[0].transform.Translate(0, -1 * (_kotMovement + _rodInfo.Kot) * Time.deltaTime, 0);
+                Pop[0].transform.Translate(0, -1 * (_kotMovement + _rodInfo.KotEfficacy) * Time.deltaTime, 0);
                 AmountResistance -= Random.Range(0, 8);
                 yield return new WaitForSeconds(0.01f);
             }
@@ -796,7 +796,7 @@ namespace Fishing
             // would divide by zero.
             var rodLoad = _fish.GetCaughtFish().Mass * 100 / _rodInfo.MaxMass;
             var lineLoad = _fish.GetCaughtFish().Mass * 100 / _rodInfo.MaxMassFishingLine;
-            var kotDamage = 4 * lineLoad * _rodInfo.Kot / 100;
+            var kotDamage = 4 * lineLoad * _rodInfo.KotEfficacy / 100;
             var rodDamage = 6 * rodLoad / 100;
             _fishMovemen = Mathf.Clamp(4.5f * _fish.GetCaughtFish().AmountResistance / 5000, 2, 4.5f);
             _rodMovement = Mathf.Clamp(2 - rodDamage, 0.5f, 2);

@@ -15,9 +15,9 @@ namespace _1Fishing
        /// <summary>
        /// Reel efficacy: it adds to reeling speed and scales reel wear in SetParametrRod.
        /// </summary>
-       private float _kot;
+       private float _kotEfficacy;
        
-       public RodInfo(int typeRod,int bait ,int  hookId,int maxMass,int maxMassFishingLine, float kot)
+       public RodInfo(int typeRod,int bait ,int  hookId,int maxMass,int maxMassFishingLine, float kotEfficacy)
        {
            _typeRod = typeRod;
            _twitchingCount = 0;
@@ -25,7 +25,7 @@ namespace _1Fishing
            _hookId = hookId;
            _maxMass = maxMass;
            _maxMassFishingLine = maxMassFishingLine;
-           _kot = kot;
+           _kotEfficacy = kotEfficacy;
        }
        public int TypeRod
        {
@@ -62,10 +62,10 @@ namespace _1Fishing
            set => _maxMassFishingLine = value;
        }
 
-       public float Kot
+       public float KotEfficacy
        {
-           get => _kot;
-           set => _kot = value;
+           get => _kotEfficacy;
+           set => _kotEfficacy = value;
        }
    }
 }
