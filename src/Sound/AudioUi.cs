@@ -22,21 +22,21 @@ namespace Sound
         /// </summary>
         public void PlayReceiptVoice()
         {
-            PlayOneShop(Audio[0]);
+            PlayOneShot(Audio[0]);
         }
         /// <summary>
         /// Кнопка выдаёт ошибку
         /// </summary>
         public void PlayClick_Error()
         {
-            PlayOneShop(Audio[1]);
+            PlayOneShot(Audio[1]);
         }
         /// <summary>
         /// Удачное нажатие на кнопку
         /// </summary>
         public void PlayClickVoice()
         {
-            PlayOneShop(Audio[2]);
+            PlayOneShot(Audio[2]);
         }
         /// <summary>
         /// Открыть карту
@@ -46,91 +46,91 @@ namespace Sound
             // Reads the sound setting again before playing, so this sound follows a change made
             // after start; the other sounds do not.
             _prefSounds.Load();
-            PlayOneShop(Audio[3]);
+            PlayOneShot(Audio[3]);
         }
         /// <summary>
         /// Открыть рыболовный кейс
         /// </summary>
         public void PlayOpenFishingCaseVoice()
         {
-            PlayOneShop(Audio[4]);
+            PlayOneShot(Audio[4]);
         }
         /// <summary>
         /// Открыть инвентарь
         /// </summary>
         public void PlayOpenInventoryVoice()
         {
-            PlayOneShop(Audio[5]);
+            PlayOneShot(Audio[5]);
         }
         /// <summary>
         /// Покупка предмета
         /// </summary>
         public void PlayBuyItemVoice()
         {
-            PlayOneShop(Audio[6]);
+            PlayOneShot(Audio[6]);
         }
         /// <summary>
         /// Продажа предмета 
         /// </summary>
         public void PlaySellVoice()
         {
-            PlayOneShop(Audio[7]);
+            PlayOneShot(Audio[7]);
         }
         /// <summary>
         /// Использование предмета
         /// </summary>
         public void PlaySetItemVoice()
         {
-            PlayOneShop(Audio[8]);
+            PlayOneShot(Audio[8]);
         }
         /// <summary>
         /// Использование еды
         /// </summary>
         public void PlayUseFoodVoice()
         {
-            PlayOneShop(Audio[9]);
+            PlayOneShot(Audio[9]);
         }
         /// <summary>
         /// Использование выпивки
         /// </summary>
         public void PlayUseDrinkVoice()
         {
-            PlayOneShop(Audio[10]);
+            PlayOneShot(Audio[10]);
         }
         /// <summary>
         /// Создание прикормки
         /// </summary>
         public void PlayCreateBaitVoice()
         {
-            PlayOneShop(Audio[11]);
+            PlayOneShot(Audio[11]);
         }
         /// <summary>
         /// Жарка рыбы
         /// </summary>
         public void PlayFryFishVoice()
         {
-            PlayOneShop(Audio[12]);
+            PlayOneShot(Audio[12]);
         }
         /// <summary>
         /// Копчение рыбы
         /// </summary>
         public void PlaySmokeFishVoice()
         {
-            PlayOneShop(Audio[13]);
+            PlayOneShot(Audio[13]);
         }
         /// <summary>
         /// Варка супа
         /// </summary>
         public void PlayCookingSoupVoice()
         {
-            PlayOneShop(Audio[14]);
+            PlayOneShot(Audio[14]);
         }
 
         /// <summary>
         /// Воспроизведение голоса (Метод)
         /// </summary>
         /// <param name="voice">Войс для воспроизведения</param>
-        private void PlayOneShop(AudioClip voice)
+        private void PlayOneShot(AudioClip voice)
         {
             if (_prefSounds.Sounds)
                 gameObject.GetComponent<AudioSource>().PlayOneShot(voice);

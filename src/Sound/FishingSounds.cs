@@ -22,7 +22,7 @@ namespace Sound
         /// </summary>
         public void PlayUseLandingnetVoice()
         {
-            PlayOneShop(Audio[0]);
+            PlayOneShot(Audio[0]);
         }
         /// <summary>
         /// Брызги воды (Рыба плещется)
@@ -33,7 +33,7 @@ namespace Sound
             // and never the net clip at 0.
             var rand = Random.Range(1, 7);
             
-            PlayOneShop(Audio[rand]);
+            PlayOneShot(Audio[rand]);
         }
 
         /// <summary>
@@ -41,14 +41,14 @@ namespace Sound
         /// </summary>
         public void PlayWaterSplashVoice(int id)
         {
-            PlayOneShop(Audio[id]);
+            PlayOneShot(Audio[id]);
         }
 
         /// <summary>
         /// Воспроизведение голоса (Метод)
         /// </summary>
         /// <param name="voice">Войс для воспроизведения</param>
-        private void PlayOneShop(AudioClip voice)
+        private void PlayOneShot(AudioClip voice)
         {
             if (_prefSounds.Sounds)
                 gameObject.GetComponent<AudioSource>().PlayOneShot(voice);

@@ -24,68 +24,68 @@ namespace Sound
         /// </summary>
         public void PlayCastingVoice()
         {
-            PlayOneShop(Audio[0]);
+            PlayOneShot(Audio[0]);
         }
         /// <summary>
         /// Проплывание блесны/грузила мимо
         /// </summary>
         private void PlaySpoonImmersionVoice()
         {
-            PlayOneShop(Audio[1]);
+            PlayOneShot(Audio[1]);
         }
         /// <summary>
         /// Погружение приманки ИММИТАЦИЯ
         /// </summary>
         private void PlayFiderImmersionVoice()
         {
-            PlayOneShop(Audio[2]);
+            PlayOneShot(Audio[2]);
         }
         /// <summary>
         /// Погружение приманки ПОПЫРЬКИ
         /// </summary>
         private void PlayPopImmersionVoice()
         {
-            PlayOneShop(Audio[3]);
+            PlayOneShot(Audio[3]);
         }
         /// <summary>
         /// Клёв поплавочной удочкой
         /// </summary>
         public void PlayFloatBiteVoice()
         {
-            PlayOneShop(Audio[4]);
+            PlayOneShot(Audio[4]);
         }
         
         public void PlayRing()
         {
-            PlayOneShop(Audio[5]);
+            PlayOneShot(Audio[5]);
         }
         /// <summary>
         /// Сломалась удочка
         /// </summary>
         public void BreakKot()
         {
-            PlayOneShop(Audio[6]);
+            PlayOneShot(Audio[6]);
         }
         /// <summary>
         /// Сломалась леска
         /// </summary>
         public void BreakFishingLine()
         {
-            PlayOneShop(Audio[7]);
+            PlayOneShot(Audio[7]);
         }
         /// <summary>
         /// Сломалась вудилище
         /// </summary>
         public void BreakRod()
         {
-            PlayOneShop(Audio[8]);
+            PlayOneShot(Audio[8]);
         }
         /// <summary>
         /// Клёв блесной
         /// </summary>
         public void PlayRingSpoon()
         {
-            PlayOneShop(Audio[9]);
+            PlayOneShot(Audio[9]);
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace Sound
         {
             // This clip index is also used by PlayActionKraftAudio, so both methods play the same
             // sound.
-            PlayOneShop(Audio[10]);
+            PlayOneShot(Audio[10]);
         }
 
         /// <summary>
@@ -124,14 +124,14 @@ namespace Sound
 
         public void PlayActionKraftAudio()
         {
-            PlayOneShop(Audio[10]);
+            PlayOneShot(Audio[10]);
         }
         
         /// <summary>
         /// Воспроизведение голоса (Метод)
         /// </summary>
         /// <param name="voice">Войс для воспроизведения</param>
-        private void PlayOneShop(AudioClip voice)
+        private void PlayOneShot(AudioClip voice)
         {
             // Looks up the AudioSource on each call and needs one on the same object. PlayOneShot
             // lets sounds overlap instead of cutting each other off.
