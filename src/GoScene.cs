@@ -5,11 +5,8 @@ using UnityEngine;
 /// </summary>
 public class GoScene : MonoBehaviour
 {
-    /// <summary>
-    /// action is the scene name passed to Application.LoadLevel.
-    /// </summary>
-    public void goScene(string action)
+    public void goScene(string sceneName)
     {
-        Application.LoadLevel(action);
+        Application.LoadLevel(sceneName);
     }
 }

@@ -78,11 +78,11 @@ public class LogIn : MonoBehaviour
     public void Reg()
     {
         // The name is taken as typed, and an empty field is saved as an empty name.
-        var t = GameObject.Find("Text Panel_Account");
-        string n = t.GetComponent<InputField>().text;
+        var accountField = GameObject.Find("Text Panel_Account");
+        string playerName = accountField.GetComponent<InputField>().text;
         // Registration writes the first save of every module, so later Load calls find each key
         // present.
-        _playerPref.FirstSave(n);
+        _playerPref.FirstSave(playerName);
         _economy.FirstSave();
         _fishTankSave.FirstSave();
         _playerPositionInfo.FirstSave();

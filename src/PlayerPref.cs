@@ -9,7 +9,7 @@ using UnityEngine;
 public class PlayerPref : SaveData
 {
     [System.Serializable]
-    private class Conservation
+    private class SavePlayer
     {
         [SerializeField] public string Name;
         [SerializeField] public int Karma;
@@ -27,7 +27,7 @@ public class PlayerPref : SaveData
     /// The static fields are copied in and out of this serializable object, because JsonUtility
     /// does not serialize static members.
     /// </summary>
-    private Conservation _sv = new Conservation();
+    private SavePlayer _sv = new SavePlayer();
 
     private static string _svName;
     private static int _svKarma;
@@ -173,7 +173,7 @@ public class PlayerPref : SaveData
     {
         // If no profile has been stored yet, the string is empty and FromJson returns null, so the
         // next line throws.
-        _sv = JsonUtility.FromJson<Conservation>(PlayerPrefs.GetString("playersave"));
+        _sv = JsonUtility.FromJson<SavePlayer>(PlayerPrefs.GetString("playersave"));
         _svName = _sv.Name;
         _svKarma = _sv.Karma;
         _svDischarge = _sv.Discharge;

@@ -117,10 +117,10 @@ namespace FishTank
         /// </summary>
         private static int BaitId(int idFish)
         {
-            int[] uklIdBait = { 2, 3, 4, 21 };
-            for (var a = 0; a < uklIdBait.Length; a++)
+            int[] baitFishIds = { 2, 3, 4, 21 };
+            for (var a = 0; a < baitFishIds.Length; a++)
             {
-                if (idFish == uklIdBait[a])
+                if (idFish == baitFishIds[a])
                 {
                     return 9;
                 }

@@ -33,16 +33,16 @@ namespace Fishing
             EventSystem.current.RaycastAll(ped, rs);
             for (int i = 0; i < rs.Count; i++)
             {
-                GameObject yourObject = rs[i].gameObject;
-                if (yourObject == null) continue;
+                GameObject hitObject = rs[i].gameObject;
+                if (hitObject == null) continue;
                 // The hit list is cleared as soon as the first non-null object is read. That
                 // object decides the result and the loop does not continue.
                 rs.Clear();
 
-                if (yourObject.GetComponent<Text>().text != null)
+                if (hitObject.GetComponent<Text>().text != null)
                 {
-                    Debug.Log(yourObject.GetComponent<Text>().text);
-                    return yourObject.GetComponent<Text>().text;
+                    Debug.Log(hitObject.GetComponent<Text>().text);
+                    return hitObject.GetComponent<Text>().text;
                 }
 
                 Debug.Log(false);

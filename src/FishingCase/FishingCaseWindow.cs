@@ -140,31 +140,31 @@ namespace FishingCase
             // The list starts empty on every check, so missing parts from an earlier check do not
             // carry over.
             _unspecifiedItem = null;
-            var input = true;
+            var isComplete = true;
             var rod = _prefRod.Rod[_activRod];
 
             if (rod.Kot == 0)
             {
                 _unspecifiedItem += " катушку, ";
-                input = false;
+                isComplete = false;
             }
             if (rod.FishingLine == 0)
             {
                 _unspecifiedItem += " леску, ";
-                input = false;
+                isComplete = false;
             }
             if (rod.Hook == 0)
             {
                 _unspecifiedItem += " крючек или блесну, ";
-                input = false;
+                isComplete = false;
             }
             if (rod.Bait == 0 && rod.Hook < 1000)
             {
                 _unspecifiedItem += " наживку. ";
-                input = false;
+                isComplete = false;
             }
             
-            return input;
+            return isComplete;
         }
         
         public void SetIdOpenRod(int id)

@@ -122,7 +122,7 @@ namespace Inventory
 		/// Загрузка базовых предметов
 		/// </summary>
 		/// <returns></returns>
-		private IEnumerator LoadBasicItem(bool b)
+		private IEnumerator LoadBasicItem(bool withItems)
 		{
 			// The inventory is reloaded each time, so the list always reflects the last saved
 			// state.
@@ -138,7 +138,7 @@ namespace Inventory
 				// rather than in one.
 				yield return new WaitForSeconds(0.002f);
 			}
-			if (b)
+			if (withItems)
 			{
 				StartCoroutine(LoadItem());
 			}
