@@ -160,7 +160,7 @@ namespace MainMenu.Bank
             _timeSpan = new TimeSpan(new DateTime().Hour, new DateTime().Millisecond,
                 new DateTime().Second);
 
-            var result = _freeAssistanceSave.CountTimeReceiveAssistance.Subtract(_timeSpan);
+            _freeAssistanceSave.CountTimeReceiveAssistance.Subtract(_timeSpan);
         }
     }
 }
