@@ -9,8 +9,8 @@ using Sound;
 namespace FishingCase
 {
     /// <summary>
-    /// Keepnet panel. Swaps the selected keepnet and its remaining HP with the one on the active
-    /// rod, and can move the rod's keepnet back into inventory.
+    /// Reel panel. Swaps the selected reel and its remaining HP with the one on the active rod,
+    /// and can move the rod's reel back into inventory.
     /// </summary>
     public class InfoPanelKot : MonoBehaviour, IPanelItem
     {
@@ -52,7 +52,7 @@ namespace FishingCase
                 {
                     _countItems++;
                     CreateButtonItem(i, false);
-                    // The first keepnet found is chosen as first; with none, slot 0 is shown.
+                    // The first reel found is chosen as first; with none, slot 0 is shown.
                     if (_countItems == 1)
                         idFirstItem = i;
                     yield return new WaitForSeconds(0.005f);
@@ -159,7 +159,7 @@ namespace FishingCase
             _prefKot.Save();
         }
         /// <summary>
-        /// Moves the rod's keepnet and HP into the first empty slot and zeroes the rod. A full
+        /// Moves the rod's reel and HP into the first empty slot and zeroes the rod. A full
         /// inventory leaves the rod unchanged and shows an error.
         /// </summary>
         public void CleanItem()
